@@ -1,0 +1,9 @@
+using System;
+
+public class HelpURL : Attribute
+{
+    public HelpURL(string url)
+    {
+
+    }
+}
