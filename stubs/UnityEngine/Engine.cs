@@ -344,7 +344,13 @@ namespace UnityEngine
                 if (!more)
                 {
                     co.stack.Pop();
-                    if (co.stack.Count == 0) { co.done = true; coroutines.Remove(co); }
+                    if (co.stack.Count == 0)
+                    {
+                        // A coroutine that waits on this one goes on in the same frame.
+                        co.done = true;
+                        coroutines.Remove(co);
+                        foreach (var parent in coroutines.Where(p => p.waitingFor == co).ToList()) Advance(parent);
+                    }
                     continue;
                 }
                 var cur = top.Current;
@@ -437,15 +443,13 @@ namespace UnityEngine
             GameObject src = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             var copy = CloneTree(src, null, map);
-            copy.name = src.name + "(Clone)";
             foreach (var pair in map.ToList()) CopyFields(pair.Key, pair.Value, map);
+            copy.name = src.name + "(Clone)";
             copy.persistent = false;
             copy.isAsset = false;
             roots.Add(copy);
             if (position.HasValue) copy.transform.localPosition = position.Value;
             if (rotation.HasValue) copy.transform.localRotation = rotation.Value;
-            if (!position.HasValue) copy.transform.localPosition = src.transform.position;
-            copy.transform.localScale = src.transform.localScale;
             if (!Building)
                 foreach (var g in Tree(copy).ToList())
                     if (g.activeInHierarchy) WakeObject(g);

@@ -15,7 +15,12 @@ namespace UnityEngine
         [SerializeField] string m_Name = "";
         internal bool destroyed;
 
-        public string name { get { return m_Name; } set { m_Name = value; } }
+        // A component's name is its object's, as in Unity.
+        public string name
+        {
+            get { return this is Component c && c.gameObject != null ? c.gameObject.name : m_Name; }
+            set { if (this is Component c && c.gameObject != null) c.gameObject.name = value; else m_Name = value; }
+        }
 
         // A destroyed object compares equal to null, as in Unity.
         public static bool operator ==(Object a, Object b)
