@@ -33,6 +33,7 @@ public class Giftcode : MonoBehaviour {
 	void OnEnable(){
 		Board.transform.DOScale(1f, 0.75f).SetEase(Ease.OutBack);
 		TinhItem ();
+		TinhJewels ();
 	}
 
 	void OnclickClose(){

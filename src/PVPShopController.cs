@@ -361,7 +361,7 @@ public class PVPShopController : MonoBehaviour
         else
         {
             if (Loading != null)
-                Destroy(gameObject);
+                Destroy(Loading);
 
             if (int.Parse(w.text) == 0)
             {
@@ -410,7 +410,7 @@ public class PVPShopController : MonoBehaviour
                 SetNumberBattlePVP();
             }
             if (Loading != null)
-                Destroy(gameObject);
+                Destroy(Loading);
         }
     }
     private void OnclickRefresh()
