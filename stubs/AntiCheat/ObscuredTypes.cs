@@ -48,6 +48,8 @@ namespace CodeStage.AntiCheat.ObscuredTypes
     }
 }
 
+// Named only in a using line; a namespace reaches another assembly only through a type in it.
 namespace CodeStage.AntiCheat.EasyRead
 {
+    static class NamespaceHolder { }
 }
