@@ -19,5 +19,6 @@ namespace UnityEngine.SceneManagement
     }
 }
 
-namespace UnityEngine.UI { }
-namespace UnityEngine.EventSystems { }
+// A namespace with no type in it is not seen from another assembly, so each holds a placeholder.
+namespace UnityEngine.UI { internal class Placeholder { } }
+namespace UnityEngine.EventSystems { internal class Placeholder { } }
