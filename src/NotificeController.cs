@@ -7,7 +7,6 @@ public class NotificeController : MonoBehaviour
 {
     public int type;
     public tk2dTextMesh textMesh;
-    public float timeShow = 1.5f;
 
     static string[] texts = new string[]
     {
@@ -58,7 +57,7 @@ public class NotificeController : MonoBehaviour
             textMesh.text = texts[type];
         }
         textMesh.Commit();
-        Destroy(gameObject, timeShow);
+        Destroy(gameObject, 1.5f);
     }
 
     void OnDestroy()
