@@ -32,6 +32,7 @@ namespace UnityEngine
         public static readonly List<Exception> Errors = new List<Exception>();
 
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
+        /// <summary>make builds the resource (with components asleep) the first time Resources.Load asks for it.</summary>
         public static void RegisterResource(string path, Func<Object> make) { resourceMakers[path] = make; resources.Remove(path); }
         public static bool HasScene(string name) { return scenes.ContainsKey(name); }
 
@@ -39,7 +40,10 @@ namespace UnityEngine
         {
             if (resources.TryGetValue(path, out var o) && o != null) return o;
             if (!resourceMakers.TryGetValue(path, out var make)) return null;
-            o = make();
+            bool was = Building;
+            Building = true;
+            try { o = make(); }
+            finally { Building = was; }
             if (o is GameObject g) MarkAsset(g);
             resources[path] = o;
             return o;
