@@ -68,6 +68,10 @@ public class DemonSave : MonoBehaviour
     {
         StartCoroutine(LoadSequence());
     }
+    public void SaveData()
+    {
+        StartCoroutine(SaveSequence());
+    }
     private IEnumerator GetDataSequence()
     {
         yield return StartCoroutine(GetFilesName( (string[] a) => { FileNameServer = a; } ));

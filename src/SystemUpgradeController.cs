@@ -243,6 +243,31 @@ public class SystemUpgradeController : MonoBehaviour {
         Settext();
     }
 
+    private void OnclickUpgrade()
+    {
+        if (GameManager.idItem == -1 || its.Information.levelUpgrade >= (its.Information.color + 1) * 5)
+        {
+            AudioController.Instance.SoundError();
+        }
+        else if (GameManager.totalCoin >= coinUP)
+        {
+            AudioController.Instance.SoundbuttonAll();
+            GameManager.totalCoin -= coinUP;
+            // Each level adds a tenth of the item's base hp, attack and armor (rounded up), and the
+            // next level costs a fifth more.
+            its.Information.levelUpgrade++;
+            its.Information.hp += its.hp / 10;
+            its.Information.attack += (its.attack + 9) / 10;
+            its.Information.armor += (its.armor + 9) / 10;
+            its.Information.priceUpgrade += its.Information.priceUpgrade / 5;
+            LoadData();
+        }
+        else
+        {
+            ShopCon.GetComponent<ShopController>().ChangeColortextCoin();
+        }
+    }
+
     /// <summary>
     /// Rebuilds the three gem slots of the selected item. Empty slots keep their collider on to
     /// accept a gem, and filled slots get a gem icon with the collider off. Nothing happens while

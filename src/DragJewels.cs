@@ -1,0 +1,77 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Drag and drop of a bag gem on the upgrade screen (the object tagged "BoxItem"). JewelController
+/// fills the fields. A drop on an item slot of the gem's type stages it for Craft, a drop on a
+/// merge box stages it for the merge; anywhere else the gem goes back where it was.
+/// </summary>
+public class DragJewels : MonoBehaviour {
+
+    public int type;
+    public int IDjewel;
+    public int postInL;
+    public int IncreaseL;
+    public int levelJewel;
+
+    private SystemUpgradeController sysUP;
+    private Transform startParent;
+    private Vector3 startPos;
+    private GameObject target;
+
+    void Start()
+    {
+        sysUP = GameObject.FindGameObjectWithTag("BoxItem").GetComponent<SystemUpgradeController>();
+    }
+
+    void OnMouseDown()
+    {
+        startParent = transform.parent;
+        startPos = transform.position;
+        target = null;
+    }
+
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        if (other.GetComponent<IndexJewels>() != null || Array.IndexOf(sysUP.BoxItemJoinRight, other.gameObject) != -1)
+        {
+            target = other.gameObject;
+        }
+    }
+
+    void OnMouseUp()
+    {
+        int slot = Array.IndexOf(sysUP.boxJewels, target);
+        int box = Array.IndexOf(sysUP.BoxItemJoinRight, target);
+        if (slot != -1 && target.GetComponent<IndexJewels>().indexType == type)
+        {
+            GameManager.IndexposCraft[slot] = slot;
+            GameManager.IdjewelCraft[slot] = postInL;
+            GameManager.IncreaseCraft[slot] = IncreaseL;
+            GameManager.IdJewelss[slot] = IDjewel;
+            // A filled slot takes no other gem, as SetBoxJewel leaves it.
+            target.GetComponent<Collider2D>().enabled = false;
+            transform.parent = target.transform;
+            transform.position = target.transform.position;
+        }
+        else if (box != -1)
+        {
+            GameManager.IdjewelJoin[box] = postInL;
+            GameManager.typeJoinJewel[box] = type;
+            GameManager.levelJoinJewel[box] = levelJewel;
+            GameManager.IdJewelss[box] = IDjewel;
+            transform.parent = target.transform;
+            transform.position = target.transform.position;
+            SystemJewel systemJewel = sysUP.systemJewel.GetComponent<SystemJewel>();
+            systemJewel.InstanceJoin();
+            sysUP.SetBoxJoin();
+            systemJewel.GEM();
+        }
+        else
+        {
+            transform.parent = startParent;
+            transform.position = startPos;
+        }
+        target = null;
+    }
+}
