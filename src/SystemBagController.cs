@@ -159,10 +159,10 @@ public class SystemBagController : MonoBehaviour {
 		{
 			// Adding one keeps 0 free for the no-weapon state that InstanceItemClose sets.
 			GameManager.idWeapon = idWeapon+1;
-			player.ChangePlayer();
-			player1.ChangePlayer();
 			GameManager.colorWeapon = color;
 			GameManager.typeWeapon = type;
+			player.ChangePlayer();
+			player1.ChangePlayer();
 		}
 		GameManager.indexItem[types] = id;
 		GameManager.wear[types] = idWeapon;

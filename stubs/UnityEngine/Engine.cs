@@ -85,13 +85,14 @@ namespace UnityEngine
 
         // ---- the frame ----
 
-        /// <summary>Runs one frame of dt seconds; input, if any, runs where Unity handles input.</summary>
+        /// <summary>Runs one frame of dt seconds; input, if any, runs where Unity handles input (before Update).</summary>
         public static void Step(float dt, Action input = null)
         {
             Time.Advance(dt);
             RunStarts();
-            if (input != null) Guard(input);
+            // Physics comes before Update, and input is handled in the Update phase, as in Unity.
             Physics2DStep(Time.deltaTime);
+            if (input != null) Guard(input);
             foreach (var mb in Behaviours().ToList())
                 if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) CallLifecycle(mb, "Update");
             StepCoroutines(false);
