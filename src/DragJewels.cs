@@ -60,8 +60,13 @@ public class DragJewels : MonoBehaviour {
             GameManager.typeJoinJewel[box] = type;
             GameManager.levelJoinJewel[box] = levelJewel;
             GameManager.IdJewelss[box] = IDjewel;
-            transform.parent = target.transform;
-            transform.position = target.transform.position;
+            // In the box the gem shows as the screen's gem icon, whose tap offers to take it out (click 2).
+            GameObject icon = (GameObject)Instantiate(sysUP.jewel, target.transform.position, Quaternion.identity);
+            icon.GetComponent<JewelEquiped>().SetData(IDjewel);
+            icon.GetComponent<JewelEquiped>().IndexPos = box;
+            icon.GetComponent<tk2dUIItem>().SendMessageOnClickMethodName = "OnclickJewelJoin";
+            icon.transform.parent = target.transform;
+            Destroy(gameObject);
             SystemJewel systemJewel = sysUP.systemJewel.GetComponent<SystemJewel>();
             systemJewel.InstanceJoin();
             sysUP.SetBoxJoin();
