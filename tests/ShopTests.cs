@@ -36,6 +36,10 @@ public class ShopTests : MenuTest
         Assert.False(Shown("SystemShop"));
         Do("tap btnShop");
         Assert.True(Shown("ShopVIP") && !Shown("ShopChests"));
+        Do("tap CloseShop");
+        Level10();
+        Do("tap CloseDaily", "tap AddGem");
+        Assert.True(Shown("ShopGems") && !Shown("ShopVIP"));
         NoErrors();
     }
 

@@ -191,6 +191,8 @@ public static partial class Scenes
             Build.Button("OpenTen" + i, chests.gameObject, chests.gameObject, "OnclickOpenTenChest", i);
         }
 
+        MenuScreens(root, shop);
+
         var store = Build.Obj("Inapp", root).AddComponent<InappController>();
         store.systemVIP = vip;
         store.systemPet = pet;
