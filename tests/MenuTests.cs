@@ -9,39 +9,10 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// The game's statics as a new run has them, taken when the tests load and put back before each game
-/// (invoking a type initializer again doesn't run it on .NET 10).
-/// </summary>
-static class NewRun
-{
-    static readonly List<(FieldInfo field, object value)> values = new List<(FieldInfo, object)>();
-
-    [ModuleInitializer]
-    internal static void Take()
-    {
-        foreach (var t in new[] { typeof(GameManager), typeof(DataController), typeof(ShopController), typeof(SystemBagController), typeof(DemonSave) })
-            foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (!f.IsLiteral && !f.IsInitOnly) values.Add((f, Copy(f.GetValue(null))));
-    }
-
-    public static void Restore()
-    {
-        foreach (var (field, value) in values) field.SetValue(null, Copy(value));
-    }
-
-    static object Copy(object v)
-    {
-        if (v is Array a) return a.Clone();
-        if (v is IList l && v.GetType().IsGenericType) return Activator.CreateInstance(v.GetType(), l);
-        return v;
-    }
-}
-
 /// <summary>What the Menu tests share: gift codes typed in as a user types them, and a restart on the same save.</summary>
 public abstract class MenuTest : GameTest
 {
-    protected MenuTest(ServerFixture server) : base(server) { Fresh(""); }
+    protected MenuTest(ServerFixture server) : base(server) { }
 
     /// <summary>A new player signed in as user ("" = nobody), on a new save folder.</summary>
     protected void Fresh(string user)
