@@ -6,12 +6,16 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// The boss fight's controller (tag "InstanceEnemy"): starts the boss of GameManager.stage, shows the
 /// bag-full notice for the drops, and when the boss dies gives the stage's experience, opens the
-/// next stage and goes back to the shop.
+/// next stage, shows this play's drops and goes back to the shop.
 /// </summary>
 public class InstanceEnemyController : MonoBehaviour
 {
 	// One boss prefab a boss type, in type order (0..38, as damageEnemy and healthEnemy).
 	public GameObject[] Boss;
+	// The result panel that shows this play's drops when the stage is won, and a drawing of each.
+	public GameObject resultPanel;
+	public ItemDropShow itemDropShow;
+	public JewelDropShow jewelDropShow;
 
 	void Start()
 	{
@@ -58,8 +62,27 @@ public class InstanceEnemyController : MonoBehaviour
 
 	IEnumerator BackToShop()
 	{
-		// Leaves time for the coins, items and gems to land and be picked up.
-		yield return new WaitForSeconds(3f);
+		// Leaves time for the coins, items and gems to land and be picked up, then shows them.
+		yield return new WaitForSeconds(1f);
+		ShowDrops();
+		yield return new WaitForSeconds(2f);
 		SceneManager.LoadScene("LoadingShop");
+	}
+
+	void ShowDrops()
+	{
+		resultPanel.SetActive(true);
+		for (int i = 0; i < DataController.ItemDropsInGamePlay.Count; i++)
+		{
+			ItemDropShow item = Instantiate(itemDropShow, resultPanel.transform.position + new Vector3(i - 2f, -1f, 0), Quaternion.identity);
+			item.SetData(DataController.ItemDropsInGamePlay[i]);
+		}
+		for (int i = 0; i < DataController.JewelDropsInGamePlay.Count; i++)
+		{
+			JewelDropShow jewel = Instantiate(jewelDropShow, resultPanel.transform.position + new Vector3(i - 2f, -2f, 0), Quaternion.identity);
+			jewel.typeOfItem = DataController.JewelDropsInGamePlay[i].typeOfItem;
+		}
+		DataController.ItemDropsInGamePlay.Clear();
+		DataController.JewelDropsInGamePlay.Clear();
 	}
 }
