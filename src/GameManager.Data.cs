@@ -67,9 +67,10 @@ public partial class GameManager
 
     // Player damage by level (index level - 1): 60 at level 1, 20 more each level.
     public static int[] arraydamagePlayer = Steps(100, 60, 20);
-    // Boss type t (0..38) hits for 50 (t + 1); its health is 1000 (t + 1) times HesoHealth[stage].
+    // Boss type t (0..38) hits for 50 (t + 1); its health is 500 (t + 1) times HesoHealth[stage], so a new
+    // player (60 damage) beats the stage-1 boss with 17 attacks.
     public static int[] damageEnemy = Steps(39, 50, 50);
-    public static int[] healthEnemy = Steps(39, 1000, 1000);
+    public static int[] healthEnemy = Steps(39, 500, 500);
     public static float[] HesoHealth = Heso(215);
 
     public static Color[] colorLight = new Color[]
