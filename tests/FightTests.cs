@@ -1,30 +1,12 @@
 // The fight jobs: Play from the Menu into the boss fight, the boss fight to its end and back to the shop,
 // the arena; then the rules they rest on (crit, armor, reflected damage, lifesteal, the stage rule, a full bag).
-using System;
 using System.Linq;
-using System.Reflection;
-using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
 public class FightTests : GameTest
 {
-    public FightTests(ServerFixture server) : base(server)
-    {
-        // GameTest's TypeInitializer.Invoke doesn't run an initializer twice in .NET, so the last test's
-        // statics (stage, level, bag) would stay: they go back to their first values, then the game starts again.
-        foreach (var t in new[] { typeof(GameManager), typeof(DataController) })
-        {
-            foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            var init = new DynamicMethod("init", null, null, t, true);
-            var il = init.GetILGenerator();
-            il.Emit(OpCodes.Call, t.TypeInitializer);
-            il.Emit(OpCodes.Ret);
-            ((Action)init.CreateDelegate(typeof(Action)))();
-        }
-        NewGame("");
-    }
+    public FightTests(ServerFixture server) : base(server) { }
 
     /// <summary>The attack button touched n times, then the other commands.</summary>
     static string[] Touches(int n, params string[] then)
