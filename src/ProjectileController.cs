@@ -18,7 +18,11 @@ public class ProjectileController : MonoBehaviour
 	{
 		if (other.gameObject.tag == "Player")
 		{
-			other.GetComponent<PlayerController>().get_HitEnemy(damage, targetShoot, true);
+			// The arena's bosses shoot the same bullets at its player.
+			if (other.GetComponent<PlayerPVP>() != null)
+				other.GetComponent<PlayerPVP>().get_HitEnemy(damage, targetShoot, true);
+			else
+				other.GetComponent<PlayerController>().get_HitEnemy(damage, targetShoot, true);
 			Destroy(gameObject);
 		}
 	}

@@ -66,7 +66,8 @@ namespace Spine
                 {
                     if (track.next < track.events.Length && track.events[track.next].time <= Math.Min(track.time, track.duration))
                     {
-                        Event?.Invoke(this, i, new Event(track.events[track.next++].name));
+                        string eventName = track.events[track.next++].name;
+                        Event?.Invoke(this, i, new Event(eventName));
                         continue;
                     }
                     if (track.time < track.duration) break;
