@@ -496,8 +496,6 @@ public class SystemUpgradeController : MonoBehaviour {
             }
             else
             {
-                CheckBoxJoin();
-                systemJewel.GetComponent<SystemJewel>().Instance();
                 GameObject noti = (GameObject)Instantiate(Notifice, new Vector3(0, 0, -2), Quaternion.identity);
                 if (GameManager.typeJoinJewel[0] != GameManager.typeJoinJewel[1] || GameManager.levelJoinJewel[0] != GameManager.levelJoinJewel[1])
                 {
@@ -515,7 +513,9 @@ public class SystemUpgradeController : MonoBehaviour {
                 {
                     noti.GetComponent<NotificeController>().type = 10;
                 }
-
+                // The boxes are emptied after the notice is chosen from them.
+                CheckBoxJoin();
+                systemJewel.GetComponent<SystemJewel>().Instance();
             }
         }
     }
