@@ -49,18 +49,21 @@ public static class GameHost
         return "unknown command '" + words[0] + "' (help lists them)";
     }
 
-    /// <summary>The active object of that name in the scene; the one holding T first.</summary>
+    /// <summary>The active object of that name in the scene; one on screen and holding T first.</summary>
     public static GameObject Find<T>(string name)
     {
-        var all = Engine.SceneObjects().Where(g => g.activeInHierarchy && g.name == name).ToList();
+        var all = Engine.SceneObjects().Where(g => g.activeInHierarchy && g.name == name).OrderBy(g => !OnScreen(g)).ToList();
         return all.FirstOrDefault(g => g.GetComponent<T>() != null) ?? all.FirstOrDefault();
     }
+
+    /// <summary>Dialogs are hidden by moving them off the top of the screen (y 10), where no one sees or taps them.</summary>
+    static bool OnScreen(GameObject g) { return g.transform.position.y < 9f; }
 
     static string Tap(string name)
     {
         var g = Find<tk2dUIItem>(name);
         var item = g == null ? null : g.GetComponent<tk2dUIItem>();
-        if (item == null) return "no button '" + name + "' on screen";
+        if (item == null || !OnScreen(g)) return "no button '" + name + "' on screen";
         Engine.Step(Frame, () => item.SimulateClick());
         Engine.Run(0.5f, Frame);
         return "tapped " + name;
@@ -115,7 +118,7 @@ public static class GameHost
     {
         var sb = new StringBuilder();
         sb.AppendLine("Scene " + Engine.SceneName + ":");
-        IEnumerable<GameObject> objects = Engine.SceneObjects().Where(g => g.activeInHierarchy && !g.name.StartsWith("["));
+        IEnumerable<GameObject> objects = Engine.SceneObjects().Where(g => g.activeInHierarchy && OnScreen(g) && !g.name.StartsWith("["));
         if (under.Length > 0)
         {
             var root = Find<Component>(under);
