@@ -137,7 +137,7 @@ public class ScreenTests : MenuTest
         Assert.Equal(1950, (int)GameManager.totalCoin);
         Assert.Equal(1, head.Information.levelUpgrade);
         Assert.Equal(("60", "66", "4"), (TextOf("UpgradePrice"), TextOf("UpHp"), TextOf("UpArmor")));
-        Assert.Equal("+1", On("UpItem0").transform.Find("Plus").GetComponent<tk2dTextMesh>().text);
+        Assert.Contains(On("UpItem0").transform.Cast<UnityEngine.Transform>(), c => c.name == "Plus" && c.GetComponent<tk2dTextMesh>().text == "+1");
         NoErrors();
     }
 

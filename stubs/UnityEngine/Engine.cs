@@ -95,7 +95,7 @@ namespace UnityEngine
             if (input != null) Guard(input);
             foreach (var mb in Behaviours().ToList())
                 if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) CallLifecycle(mb, "Update");
-            StepCoroutines(false);
+            StepCoroutines();
             foreach (var inv in invokes.ToList())
             {
                 if (inv.at > Time.time) continue;
@@ -104,7 +104,6 @@ namespace UnityEngine
             }
             foreach (var mb in Behaviours().ToList())
                 if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) CallLifecycle(mb, "LateUpdate");
-            StepCoroutines(true);
             EndOfFrame();
         }
 
@@ -365,13 +364,12 @@ namespace UnityEngine
             }
         }
 
-        static void StepCoroutines(bool endOfFrame)
+        static void StepCoroutines()
         {
             foreach (var co in coroutines.ToList())
             {
                 if (co.done || !coroutines.Contains(co)) continue;
                 var w = co.waitingFor;
-                if (endOfFrame != (w is WaitForEndOfFrame)) continue;
                 if (w is float at && at > Time.time) continue;
                 if (w is Coroutine inner && !inner.done) continue;
                 if (w is WWW www) www.WaitUntilDone();
@@ -402,10 +400,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
             invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (method == null || i.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invokes.Any(i => ReferenceEquals(i.owner, owner) && i.method == method);
         }
 
         // ---- physics: a plain fall under gravity and trigger boxes ----

@@ -12,14 +12,11 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f;
         public bool loop;
-        /// <summary>The clips played, in order; the host shows the last one.</summary>
+        /// <summary>How many clips it has played.</summary>
         public int playCount;
-        public bool isPlaying { get; private set; }
-        public void Play() { if (clip != null) { isPlaying = true; playCount++; } }
-        public void PlayOneShot(AudioClip c) { if (c != null) { isPlaying = true; playCount++; } }
-        public void Stop() { isPlaying = false; }
+        public void Play() { if (clip != null) playCount++; }
+        public void PlayOneShot(AudioClip c) { if (c != null) playCount++; }
     }
 
     public class Renderer : Component

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -80,7 +79,6 @@ namespace UnityEngine
             get { return m_Active && !destroyed && (transform.parent == null ? !RootIsAsset : transform.parent.gameObject.activeInHierarchy); }
         }
         bool RootIsAsset { get { return isAsset; } }
-        public bool CompareTag(string t) { return m_Tag == t; }
 
         public void SetActive(bool value)
         {
@@ -118,7 +116,6 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag) { return Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
         public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
-        public static GameObject Find(string name) { return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null); }
         public void SendMessage(string methodName, object value)
@@ -137,10 +134,8 @@ namespace UnityEngine
         public T GetComponent<T>() { return gameObjectRef.GetComponent<T>(); }
         public Component GetComponent(Type t) { return gameObjectRef.GetComponent(t); }
         public T GetComponentInChildren<T>() { return gameObjectRef.GetComponentInChildren<T>(); }
-        public T[] GetComponents<T>() { return gameObjectRef.GetComponents<T>(); }
         public void SendMessage(string methodName) { gameObjectRef.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObjectRef.SendMessage(methodName, value); }
-        public bool CompareTag(string t) { return gameObjectRef.CompareTag(t); }
     }
 
     public class Behaviour : Component
@@ -176,26 +171,16 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class WaitForEndOfFrame : YieldInstruction { }
-
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public Coroutine StartCoroutine(string methodName)
-        {
-            var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null));
-        }
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
         public void StopCoroutine(Coroutine routine) { Engine.StopCoroutine(this, routine); }
-        public void StopAllCoroutines() { Engine.StopAllCoroutines(this); }
         public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
         public void CancelInvoke() { Engine.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component, IEnumerable
@@ -208,7 +193,6 @@ namespace UnityEngine
 
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
-        public Vector3 localEulerAngles { get { return m_LocalEuler; } set { m_LocalEuler = value; } }
         public Vector3 eulerAngles
         {
             get { return parentRef == null ? m_LocalEuler : parentRef.eulerAngles + m_LocalEuler; }
@@ -226,10 +210,9 @@ namespace UnityEngine
         }
 
         // Setting the parent keeps the world position and scale, as Unity's does.
-        public Transform parent { get { return parentRef; } set { SetParent(value, true); } }
+        public Transform parent { get { return parentRef; } set { SetParent(value); } }
 
-        public void SetParent(Transform p) { SetParent(p, true); }
-        public void SetParent(Transform p, bool worldPositionStays)
+        void SetParent(Transform p)
         {
             if (p == parentRef) return;
             Vector3 pos = position, scale = lossyScale, euler = eulerAngles;
@@ -237,12 +220,9 @@ namespace UnityEngine
             if (parentRef != null) parentRef.children.Remove(this); else Engine.RemoveRoot(gameObject);
             parentRef = p;
             if (p != null) p.children.Add(this); else Engine.AddRoot(gameObject);
-            if (worldPositionStays)
-            {
-                position = pos;
-                m_LocalScale = p == null ? scale : Vector3.Unscale(scale, p.lossyScale);
-                eulerAngles = euler;
-            }
+            position = pos;
+            m_LocalScale = p == null ? scale : Vector3.Unscale(scale, p.lossyScale);
+            eulerAngles = euler;
             bool isActive = gameObject.activeInHierarchy;
             if (wasActive != isActive) Engine.ActivationChanged(gameObject, isActive);
         }
@@ -250,13 +230,7 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public Transform root { get { return parentRef == null ? this : parentRef.root; } }
-        public Transform Find(string n)
-        {
-            foreach (var c in children) if (c.gameObject.name == n) return c;
-            return null;
-        }
         public void Translate(Vector3 translation) { position = position + translation; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
 }

@@ -2,23 +2,16 @@
 // colliders whose boxes raise OnTriggerEnter2D when they come to overlap.
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
-
     public class Rigidbody2D : Component
     {
         public static Vector2 gravity = new Vector2(0, -9.81f);
         [SerializeField] Vector2 m_Velocity;
         public float gravityScale = 1f;
-        public float mass = 1f;
         public bool isKinematic;
         public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
 
-        public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
-        public void AddForce(Vector2 force, ForceMode2D mode)
-        {
-            // A force acts over one physics step, an impulse at once.
-            m_Velocity += force / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f);
-        }
+        /// <summary>A force acts over one physics step on a body of mass 1.</summary>
+        public void AddForce(Vector2 force) { m_Velocity += force * Time.fixedDeltaTime; }
 
         internal void Step(float dt)
         {
@@ -32,18 +25,12 @@ namespace UnityEngine
     {
         [SerializeField] bool m_Enabled = true;
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-        public bool isTrigger;
     }
 
-    public class BoxCollider : Collider
-    {
-        public Vector3 size = Vector3.one;
-        public Vector3 center;
-    }
+    public class BoxCollider : Collider { }
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger;
         public Vector2 offset;
         internal virtual Vector2 Size { get { return Vector2.zero; } }
 

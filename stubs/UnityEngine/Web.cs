@@ -11,20 +11,9 @@ namespace UnityEngine
     public class WWWForm
     {
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
-        internal readonly List<(string name, byte[] data, string fileName)> files = new List<(string, byte[], string)>();
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
         public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public void AddBinaryData(string fieldName, byte[] contents) { AddBinaryData(fieldName, contents, "file.dat"); }
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName) { files.Add((fieldName, contents, fileName)); }
-
-        internal HttpContent Content()
-        {
-            if (files.Count == 0) return new FormUrlEncodedContent(fields);
-            var multi = new MultipartFormDataContent();
-            foreach (var f in fields) multi.Add(new StringContent(f.Value), f.Key);
-            foreach (var f in files) multi.Add(new ByteArrayContent(f.data), f.name, f.fileName);
-            return multi;
-        }
+        internal HttpContent Content() { return new FormUrlEncodedContent(fields); }
     }
 
     public class WWW : IDisposable
@@ -44,11 +33,6 @@ namespace UnityEngine
         {
             this.url = url;
             task = Fetch(form == null ? client.GetAsync(url) : client.PostAsync(url, form.Content()));
-        }
-        public WWW(string url, byte[] postData)
-        {
-            this.url = url;
-            task = Fetch(client.PostAsync(url, new ByteArrayContent(postData)));
         }
 
         async Task Fetch(Task<HttpResponseMessage> request)
