@@ -168,6 +168,7 @@ public static partial class Scenes
         for (int i = 0; i < 5; i++)
         {
             items.PosItemRefresh[i] = Build.Obj("ItemSlot" + i, items.gameObject, 1.5f * i - 3, 0.5f);
+            items.PosItemRefresh[i].AddComponent<SlotLabel>().content = "ItemTile" + i;
             items.btnBuy[i] = Build.Button("BuyItem" + i, items.gameObject, items.gameObject, "OnclickBuyItem", i);
             items.btnBuy[i].AddComponent<tk2dSprite>();
             items.Imageresource[i] = Build.Sprite("PriceIcon" + i, items.btnBuy[i]);
