@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The sound effects, on the Menu scene's Audio object, which lives on across scenes. Each plays
-/// only while GameManager.key_sound is 1.
+/// only while GameManager.key_sound is 1; while it is 0 the object's music (its first AudioSource,
+/// which ShopController plays) is muted too.
 /// </summary>
 public class AudioController : MonoBehaviour
 {
@@ -25,6 +26,11 @@ public class AudioController : MonoBehaviour
         }
         Instance = this;
         DontDestroyOnLoad(gameObject);
+    }
+
+    void Update()
+    {
+        GetComponent<AudioSource>().mute = GameManager.key_sound == 0;
     }
 
     public void SoundbuttonAll()

@@ -43,7 +43,12 @@ public class DragJewels : MonoBehaviour {
     {
         int slot = Array.IndexOf(sysUP.boxJewels, target);
         int box = Array.IndexOf(sysUP.BoxItemJoinRight, target);
-        if (slot != -1 && target.GetComponent<IndexJewels>().indexType == type)
+        bool toSlot = slot != -1 && target.GetComponent<IndexJewels>().indexType == type;
+        if (toSlot || box != -1)
+        {
+            Unstage();
+        }
+        if (toSlot)
         {
             GameManager.IndexposCraft[slot] = slot;
             GameManager.IdjewelCraft[slot] = postInL;
@@ -78,5 +83,22 @@ public class DragJewels : MonoBehaviour {
             transform.position = startPos;
         }
         target = null;
+    }
+
+    /// <summary>
+    /// A gem that leaves the slot it was staged on is no longer staged there, and the slot takes a
+    /// gem again, as an empty slot does.
+    /// </summary>
+    void Unstage()
+    {
+        int old = Array.IndexOf(sysUP.boxJewels, startParent.gameObject);
+        if (old != -1)
+        {
+            GameManager.IndexposCraft[old] = -1;
+            GameManager.IdjewelCraft[old] = -1;
+            GameManager.IncreaseCraft[old] = 0;
+            GameManager.IdJewelss[old] = 0;
+            sysUP.boxJewels[old].GetComponent<Collider2D>().enabled = true;
+        }
     }
 }

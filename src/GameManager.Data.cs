@@ -31,9 +31,8 @@ public partial class GameManager
     public static int[] MaxClipDaily = new int[8];
     public static int[] receiveDaily = new int[8];
 
-    // -1 locked, 0 claimable, 1 received: day 0 is open at the start.
-    public static int[] BonusDailyRewards = { 0, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1,
-        -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1, -1 };
+    // -1 locked, 0 claimable, 1 received: all locked at the start; the first server day opens day 0.
+    public static int[] BonusDailyRewards = Filled(28, -1);
     // -1 unused.
     public static int[] BonusGiftcode = Filled(46, -1);
     public static int[] idBonusMap = Filled(215, -1);

@@ -49,18 +49,22 @@ public class MenuTests : MenuTest
     public MenuTests(ServerFixture server) : base(server) { }
 
     [Fact]
-    public void SoundOffSilencesTheButtonsAndOnBringsThemBack()
+    public void SoundOffSilencesTheButtonsAndTheMusicAndOnBringsThemBack()
     {
         AudioSource effects = AudioController.Instance.audioEffect;
+        AudioSource music = AudioController.Instance.GetComponent<AudioSource>();
+        Assert.False(music.mute);
         Do("tap soundON");
         Assert.Equal(0, GameManager.key_sound);
         Assert.True(Shown("soundOff") && !Shown("soundON"));
+        Assert.True(music.mute);
         int played = effects.playCount;
         Do("tap btnMission");
         Assert.Equal(played, effects.playCount);
         Do("tap soundOff", "tap CloseMission");
         Assert.Equal(1, GameManager.key_sound);
         Assert.Equal(played + 1, effects.playCount);
+        Assert.False(music.mute);
         NoErrors();
     }
 
@@ -171,16 +175,17 @@ public class MenuTests : MenuTest
     public void ADailyRewardIsClaimedOnceAndTheNextServerDayOpensTheNext()
     {
         Level10();
+        Assert.False(Shown("GetDay1") || Shown("ReceivedDay1"));
         Do("tap GetDay0");
         Assert.Equal(12000, (int)GameManager.totalCoin);
         Assert.True(Shown("ReceivedDay0") && !Shown("GetDay0"));
         Assert.Contains("no button", Do("tap GetDay0"));
-        Assert.False(Shown("GetDay2") || Shown("ReceivedDay2"));
         GameManager._saveDay--;     // the save was written yesterday
         Do("pause");
         Restart();
         Assert.True(Shown("ReceivedDay0"));
-        Assert.True(Shown("GetDay2"));
+        Assert.True(Shown("GetDay1"));
+        Assert.False(Shown("GetDay2"));
         Assert.Equal(12000, (int)GameManager.totalCoin);
     }
 

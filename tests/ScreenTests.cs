@@ -173,8 +173,10 @@ public class ScreenTests : MenuTest
         Assert.Equal(0, head.Information.jewel1);
         Assert.True(Shown("Gem0") && !Shown("SlotGem0"));
 
-        Do("drag Gem1 Slot0", "tap Craft");
+        // Staged on Slot0, moved on to Slot1 and back: staged on Slot0 alone, which takes a gem again.
+        Do("drag Gem1 Slot0", "drag SlotGem0 Slot1", "drag SlotGem1 Slot0", "tap Craft");
         Assert.Equal((ruby.ItemID, 8), (head.Information.jewel1, head.Information.Increase1));
+        Assert.Equal(0, head.Information.jewel2);
         Assert.Equal(1, ruby.isUse);
         Assert.Equal("Gems set successfully", Notice());
         Assert.False(Shown("Gem1"));

@@ -13,6 +13,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
+        public bool mute;
         /// <summary>How many clips it has played.</summary>
         public int playCount;
         public void Play() { if (clip != null) playCount++; }
