@@ -188,7 +188,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
             else
             {
                 distance = Mathf.Abs(transform.position.x - _target.transform.position.x);
-                if (distance > 3 || _target.GetComponent<PlayerPVP>().HealthMaxPlayer <= 0)
+                if (distance > distanceAttackNone || _target.GetComponent<PlayerPVP>().HealthMaxPlayer <= 0)
                 {
                     _target = null;
                 }
@@ -248,6 +248,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
                 tempDistance = distance;
             }
         }
+        distance = tempDistance;
     }
 
     void BossHave2Attack()
@@ -852,14 +853,12 @@ public class BossControllerPVP : Photon.MonoBehaviour
     }
 
     [PunRPC]
-    private void HitCallMaster(int damage, int wayMove)
+    private void HitCallMaster(int damage, int wayMove, float critPlayer)
     {
-        if (GameManager.isCrit) increaseCrit = 100;
-        else increaseCrit = 0;
-        if (GameManager.CritPlayer + increaseCrit > 0 && wayMove == 1)
+        if (critPlayer > 0 && wayMove == 1)
         {
             rdCrit = UnityEngine.Random.Range(0, 100);
-            if (rdCrit >= 100 - (GameManager.CritPlayer + increaseCrit))
+            if (rdCrit >= 100 - critPlayer)
             {
                 currentDmg = damage * 2;
             }
@@ -904,7 +903,10 @@ public class BossControllerPVP : Photon.MonoBehaviour
 
     public void Hit_Player(int damage, int wayMove)
     {
-        photonView.RPC("HitCallMaster", PhotonTargets.MasterClient, damage, wayMove);
+        // The crit chance is the attacker's, so it is read here and not on the master client.
+        if (GameManager.isCrit) increaseCrit = 100;
+        else increaseCrit = 0;
+        photonView.RPC("HitCallMaster", PhotonTargets.MasterClient, damage, wayMove, GameManager.CritPlayer + increaseCrit);
     }
 
     void changeColor()

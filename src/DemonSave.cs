@@ -75,6 +75,15 @@ public class DemonSave : MonoBehaviour
     private IEnumerator GetDataSequence()
     {
         yield return StartCoroutine(GetFilesName( (string[] a) => { FileNameServer = a; } ));
+        if (FileNameServer == null)
+        {
+            MobileNativeMessage m = new MobileNativeMessage("Login Fail", "Please check your connection and try again!");
+            isLogin = false;
+            GameManager.isLogin = 0;
+            _loadingLogin.SetActive(false);
+            _btnUser.SetActive(true);
+            yield break;
+        }
         bool isLoad = false;
         for (int i = 0; i < FileNameServer.Length; i++)
         {
@@ -101,18 +110,16 @@ public class DemonSave : MonoBehaviour
         int lvPlayer=0;
         yield return StartCoroutine(DownloadIntData((int a) => { exp = a; } ,"expPlayer"));
         yield return StartCoroutine(DownloadIntData((int a) => { lvPlayer =a; } ,"lvPlayer"));
-        if (lvPlayer >= GameManager.lvPlayer)
+        if (lvPlayer <= GameManager.lvPlayer)
         {
-            if (lvPlayer>GameManager.lvPlayer || exp > GameManager.expPlayer)
+            if (lvPlayer == GameManager.lvPlayer && exp > GameManager.expPlayer)
             {
                 yield return StartCoroutine(DownloadIntData((int a) => { GameManager.idWeapon = a; } ,"idWeapon"));
                 yield return StartCoroutine(DownloadArayIntData((int[] a) => { GameManager.indexItem = a; } ,"indexItem"));
                 yield return StartCoroutine(DownloadArayIntData((int[] a) => { GameManager.wear = a; } ,"wear"));
-                DataController.ItemBags.Clear();
-                DataController.ItemRefresh.Clear();
-                yield return StartCoroutine(DownloadItemData((List<ItemController> a) => { DataController.ItemBags = a; } ,"ItemBags"));
+                yield return StartCoroutine(DownloadItemData((List<ItemController> a) => { DataController.ItemBags.Clear(); DataController.ItemBags = a; } ,"ItemBags"));
                 yield return StartCoroutine(DownloadJewelData("JewelBags"));
-                yield return StartCoroutine(DownloadItemData((List<ItemController> a) => { DataController.ItemRefresh = a; } ,"ItemRefresh"));
+                yield return StartCoroutine(DownloadItemData((List<ItemController> a) => { DataController.ItemRefresh.Clear(); DataController.ItemRefresh = a; } ,"ItemRefresh"));
                 yield return StartCoroutine(DownloadIntData((int a) => { GameManager.InstanceItem = a; } ,"InstanceItem"));
                 yield return StartCoroutine(DownloadIntData((int a) => { GameManager.JewelStart = a; } ,"JewelStart"));
                 GameManager.Tutorial = 10;
@@ -149,11 +156,9 @@ public class DemonSave : MonoBehaviour
             yield return StartCoroutine(DownloadIntData((int a) => { GameManager.idWeapon = a; } ,"idWeapon"));
             yield return StartCoroutine(DownloadArayIntData((int[] a) => { GameManager.indexItem = a; } ,"indexItem"));
             yield return StartCoroutine(DownloadArayIntData((int[] a) => { GameManager.wear = a; } ,"wear"));
-            DataController.ItemBags.Clear();
-            DataController.ItemRefresh.Clear();
-            yield return StartCoroutine(DownloadItemData((List<ItemController> a) => { DataController.ItemBags = a; } ,"ItemBags"));
+            yield return StartCoroutine(DownloadItemData((List<ItemController> a) => { DataController.ItemBags.Clear(); DataController.ItemBags = a; } ,"ItemBags"));
             yield return StartCoroutine(DownloadJewelData("JewelBags"));
-            yield return StartCoroutine(DownloadItemData((List<ItemController> a) => { DataController.ItemRefresh = a; } ,"ItemRefresh"));
+            yield return StartCoroutine(DownloadItemData((List<ItemController> a) => { DataController.ItemRefresh.Clear(); DataController.ItemRefresh = a; } ,"ItemRefresh"));
             yield return StartCoroutine(DownloadIntData((int a) => { GameManager.InstanceItem = a; } ,"InstanceItem"));
             yield return StartCoroutine(DownloadIntData((int a) => { GameManager.JewelStart = a; } ,"JewelStart"));
             GameManager.Tutorial = 10;

@@ -229,7 +229,7 @@ public class ItemDropController : MonoBehaviour
 					randomWeapon = UnityEngine.Random.Range (0, 100);
 					if (randomWeapon < 80 - ((GameManager.stage - 100) * 4)) {
 						IdItemdrop = 12;
-					} else if (randomWeapon > (80 - ((GameManager.stage - 100) * 4)) && randomWeapon < (100 - ((GameManager.stage - 100) * 1))) {
+					} else if (randomWeapon >= (80 - ((GameManager.stage - 100) * 4)) && randomWeapon < (100 - ((GameManager.stage - 100) * 1))) {
 						IdItemdrop = 12;
 					} else {
 						IdItemdrop = 13;
@@ -452,7 +452,7 @@ public class ItemDropController : MonoBehaviour
 					randomWeapon = UnityEngine.Random.Range (0, 100);
 					if (randomWeapon < 80 - ((GameManager.stage - 60) * 4)) {
 						IdItemdrop = 4;
-					} else if (randomWeapon > (80 - ((GameManager.stage - 60) * 4)) && randomWeapon < (100 - ((GameManager.stage - 60) * 1))) {
+					} else if (randomWeapon >= (80 - ((GameManager.stage - 60) * 4)) && randomWeapon < (100 - ((GameManager.stage - 60) * 1))) {
 						IdItemdrop = 5;
 					} else {
 						IdItemdrop = 6;
@@ -461,7 +461,7 @@ public class ItemDropController : MonoBehaviour
 					randomWeapon = UnityEngine.Random.Range (0, 100);
 					if (randomWeapon < 80 - ((GameManager.stage - 80) * 4)) {
 						IdItemdrop = 5;
-					} else if (randomWeapon > (80 - ((GameManager.stage - 80) * 4)) && randomWeapon < (100 - ((GameManager.stage - 80) * 1))) {
+					} else if (randomWeapon >= (80 - ((GameManager.stage - 80) * 4)) && randomWeapon < (100 - ((GameManager.stage - 80) * 1))) {
 						IdItemdrop = 6;
 					} else {
 						IdItemdrop = 7;
@@ -470,7 +470,7 @@ public class ItemDropController : MonoBehaviour
 					randomWeapon = UnityEngine.Random.Range (0, 100);
 					if (randomWeapon < 80 - ((GameManager.stage - 100) * 4)) {
 						IdItemdrop = 7;
-					} else if (randomWeapon > (80 - ((GameManager.stage - 100) * 4)) && randomWeapon < (100 - ((GameManager.stage - 100) * 1))) {
+					} else if (randomWeapon >= (80 - ((GameManager.stage - 100) * 4)) && randomWeapon < (100 - ((GameManager.stage - 100) * 1))) {
 						IdItemdrop = 7;
 					} else {
 						IdItemdrop = 8;

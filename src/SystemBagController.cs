@@ -1224,6 +1224,8 @@ public class SystemBagController : MonoBehaviour {
 				});
 			}else if (_power == _powerOld)
 			{
+				if (_tween != null)
+					_tween.Kill();
 				_arrow.SetActive(false);
 				_txtPower.text = _power+"";
 				return;

@@ -213,12 +213,12 @@ public class SystemUpgradeController : MonoBehaviour {
         {
             Destroy(BoxItem.transform.GetChild(0).gameObject);
         }
-        items = (GameObject)Instantiate(ItemNotUpgrade, IconItem.transform.position, Quaternion.identity);
         if (_t != null)
         {
             if (_t.IsPlaying())
                 _t.Complete();
         }
+        items = (GameObject)Instantiate(ItemNotUpgrade, IconItem.transform.position, Quaternion.identity);
         _t = items.transform.DOMove(BoxItem.transform.position, 0.5f).SetEase(Ease.Linear).OnComplete(FinishMove);
         items.GetComponent<ItemUpgradeAndCraft>().SetData(id);
         GameManager.idItem = id;

@@ -65,6 +65,9 @@ public class FightTests : GameTest
         Assert.False(Shown("EmotionPlayer"));
         Do("tap btnEmotion", "tap Emotion1");
         Assert.Equal("emotion1", On("EmotionPlayer").GetComponent<tk2dSprite>().spriteName);
+        // The boss (reach 4) stops 3.95 from the player and hits it.
+        Do("wait 2");
+        Assert.True(On("PlayerPVP").GetComponent<PlayerPVP>().HealthMaxPlayer < (float)GameManager.HpPlayer);
         NoErrors();
     }
 

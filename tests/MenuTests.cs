@@ -4,6 +4,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -125,6 +127,39 @@ public class MenuTests : MenuTest
         Do("tap LoginFacebook", "wait 2");
         Assert.Equal(150, (int)GameManager.totalGem);
         Assert.Equal(0, GameManager.BonusGiftcode[1]);
+        // An older cloud save (level 10) doesn't take the device (level 20) back.
+        Code("level20");
+        Do("wait 1", "tap LoginFacebook", "wait 2");
+        Assert.Equal(20, (int)GameManager.lvPlayer);
+        Assert.Equal(150, (int)GameManager.totalGem);
+    }
+
+    [Fact]
+    public void ACloudLoadThatCannotBeHadLeavesTheDeviceAsItIs()
+    {
+        string user = "u" + Guid.NewGuid().ToString("N");
+        Fresh(user);
+        Code("set1");
+        // No connection: the login says so, and can be tried again.
+        WebProxy proxy = (WebProxy)HttpClient.DefaultProxy;
+        Uri server = proxy.Address;
+        proxy.Address = new Uri("http://127.0.0.1:1");
+        try { Assert.Contains("[Login Fail] Please check your connection", Do("tap LoginFacebook", "wait 1")); }
+        finally { proxy.Address = server; }
+        Assert.Equal(0, GameManager.isLogin);
+        Assert.True(Shown("LoginFacebook") && !Shown("LoadingLogin"));
+        NoErrors();
+
+        // A cloud save with a higher level but no bag: the level comes, the device's bag stays.
+        foreach (string tag in new[] { "lvPlayer", "expPlayer" })
+        {
+            IEnumerator upload = new ES2Web("http://saves.example/ES2.php?webfilename=" + user
+                + "&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD&tag=" + tag).Upload(tag == "lvPlayer" ? 10 : 0);
+            while (upload.MoveNext()) (upload.Current as WWW)?.WaitUntilDone();
+        }
+        Do("tap LoginFacebook", "wait 2");
+        Assert.Equal(10, (int)GameManager.lvPlayer);
+        Assert.Equal(5, DataController.ItemBags.Count);
     }
 
     [Fact]
@@ -222,6 +257,11 @@ public class MenuTests : MenuTest
         Assert.Equal("Your bag is full", Notice());
         Assert.Equal(35, DataController.ItemBags.Count);
         Assert.Equal(-1, GameManager.BonusGiftcode[28]);
+        // The gem bag: 23 loose gems and the code's 8 would pass 30.
+        for (int i = 0; i < 22; i++) DataController.JewelBags.Add(InfoJewel.Create(100 + i, 0, 0, 5, 5, "Ruby", i + 1, 1));
+        Code("gemstones");
+        Assert.Equal("Your bag is full", Notice());
+        Assert.Equal(23, DataController.JewelBags.Count);
     }
 
     [Fact]

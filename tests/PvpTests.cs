@@ -173,6 +173,12 @@ public class PvpTests : MenuTest
         Assert.Equal("5", Record(user).Split('#')[2]);
         Do("wait 2", "tap AddTurn");
         Assert.Equal("You still have battles left", Notice());
+        // Turns spent on another device: the server refuses the battle, and the screen stays without its overlay.
+        for (int i = 0; i < 5; i++) Post("decreseEnergy", "", "userID", user);
+        Do("wait 2", "tap Rival0", "wait 1");
+        Assert.Equal("No connection, please try again", Notice());
+        Assert.Equal("Menu", Engine.SceneName);
+        Assert.True(Shown("RefreshPVP") && !Shown("LoadingPVP(Clone)"));
         NoErrors();
     }
 }

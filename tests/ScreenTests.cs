@@ -59,6 +59,9 @@ public class ScreenTests : MenuTest
         Assert.Equal(-1, GameManager.indexItem[1]);
         Assert.False(Shown("Worn1"));
         Assert.Equal("2118", TextOf("BagHp"));
+        // Taken off while the power still counts up to the worn value, the power shown goes back.
+        Do("wait 2", "tap BagItem0", "tap Equip", "tap Worn1", "tap UnEquip", "wait 3");
+        Assert.Equal("406", TextOf("BagPower"));
 
         Do("tap Tab0", "tap BagItem1");
         Assert.Equal(("Head", "25"), (TextOf("InfoType"), TextOf("InfoPrice")));
