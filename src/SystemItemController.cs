@@ -133,7 +133,7 @@ public class SystemItemController : MonoBehaviour {
         {
             for (int i = 0; i < 5; i++)
             {
-                itemBN = (GameObject)Instantiate(ItemRf, PosItemRefresh[i].transform.position, Quaternion.identity);
+                itemBN = Instantiate(ItemRf, PosItemRefresh[i].transform.position, Quaternion.identity);
                 itemBN.transform.parent = PosItemRefresh[i].transform;
                 itemBN.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
                 itemBN.GetComponent<ItemRefresh>().typesItem = DataController.ItemRefresh[i].typeOfItem;
@@ -196,7 +196,7 @@ public class SystemItemController : MonoBehaviour {
             checkIdChest();
             getColorRandom();
             getLevelId();
-            itemBN = (GameObject)Instantiate(ItemRf, PosItemRefresh[i].transform.position, Quaternion.identity);
+            itemBN = Instantiate(ItemRf, PosItemRefresh[i].transform.position, Quaternion.identity);
             itemBN.transform.parent = PosItemRefresh[i].transform;
             itemBN.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
             itemBN.GetComponent<ItemRefresh>().typesItem = randomType;
@@ -585,7 +585,7 @@ public class SystemItemController : MonoBehaviour {
         else
         {
             AudioController.Instance.SoundError();
-            GameObject noti = (GameObject)UnityEngine.Object.Instantiate(Notifice, new Vector3(0, 1.8f, -2), Quaternion.identity);
+            GameObject noti = UnityEngine.Object.Instantiate(Notifice, new Vector3(0, 1.8f, -2), Quaternion.identity);
             GameManager.ListNoti.Add(noti);
             for (int i = 0; i < GameManager.ListNoti.Count; i++)
             {

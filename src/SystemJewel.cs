@@ -69,7 +69,7 @@ public class SystemJewel : MonoBehaviour
         {
             if (DataController.JewelBags[i].isUse == 0)
             {
-                GameObject obj = (GameObject)Instantiate(Jewel, BoxRight[count].transform.position, Quaternion.identity);
+                GameObject obj = Instantiate(Jewel, BoxRight[count].transform.position, Quaternion.identity);
                 obj.transform.parent = BoxRight[count].transform;
                 obj.GetComponent<JewelController>().SetData(DataController.JewelBags[i].ItemID);
                 obj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
@@ -121,7 +121,7 @@ public class SystemJewel : MonoBehaviour
         {
             if (DataController.JewelBags[i].isUse == 0)
             {
-                GameObject obj = (GameObject)Instantiate(Jewel, BoxRight[count].transform.position, Quaternion.identity);
+                GameObject obj = Instantiate(Jewel, BoxRight[count].transform.position, Quaternion.identity);
                 obj.transform.parent = BoxRight[count].transform;
                 obj.GetComponent<JewelController>().SetData(DataController.JewelBags[i].ItemID);
                 obj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
