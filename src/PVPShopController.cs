@@ -553,7 +553,7 @@ public class PVPShopController : MonoBehaviour
             }
         }
         Tinh();
-        currentattackPlayer = attackSword + damage + (int)GameManager.arraydamagePlayer[listCompetitors[index].Level - 1];
+        currentattackPlayer = attackSword + damage + GameManager.arraydamagePlayer[listCompetitors[index].Level - 1];
         currentarmorPlayer = armor + 11 + 4 * listCompetitors[index].Level;
         currenthpPlayer = (int)(hp + listCompetitors[index].Level * 542 + 1576);
 

@@ -50,7 +50,7 @@ public class SystemItemController : MonoBehaviour {
         // DayOfYear test covers a day change. Example: a refresh stamped at 36000 and a clock at
         // 43200 give 7200 elapsed and 7200 left.
         _timeCoutdownlocal = (int)((DateTime.Now.TimeOfDay.TotalSeconds - GameManager.TimeRefreshItem));
-        _timeCoutdownlocalShow = _timeOneDay - (int)_timeCoutdownlocal;
+        _timeCoutdownlocalShow = _timeOneDay - _timeCoutdownlocal;
         // The refresh is free when the clock reads at or before the stamp, when 14400 seconds have
         // passed, or when the day of year differs from the stamped day.
         if (DateTime.Now.TimeOfDay.TotalSeconds <= GameManager.TimeRefreshItem || _timeCoutdownlocal >= _timeOneDay || DateTime.Now.DayOfYear != GameManager.DayRefreshItem)
@@ -102,9 +102,9 @@ public class SystemItemController : MonoBehaviour {
     {
         // Splits the remaining seconds. For example, 7265 gives h 2, phut 1 and giay 5, shown as
         // "2:1:5" with no zero padding.
-        int h = (int)_timeCoutdownlocalShow / 3600;
-        int phut = (int)((_timeCoutdownlocalShow- h *3600) / 60);
-        int giay = (int)(_timeCoutdownlocalShow - (h * 3600) - (phut * 60));
+        int h = _timeCoutdownlocalShow / 3600;
+        int phut = (_timeCoutdownlocalShow- h *3600) / 60;
+        int giay = _timeCoutdownlocalShow - (h * 3600) - (phut * 60);
         if (Application.systemLanguage == SystemLanguage.Vietnamese)
         {
             _textNotiTime.text = "Miễn phí sau " + h + ":" + phut + ":" + giay;
@@ -149,7 +149,7 @@ public class SystemItemController : MonoBehaviour {
                 {
                     Imageresource[i].SetSprite("Coin");
                 }
-                itemGet = DataController.GetInfoItemBytype((int)DataController.ItemRefresh[i].typeOfItem, (int)DataController.ItemRefresh[i].levelID, (int)DataController.ItemRefresh[i].Information.color);
+                itemGet = DataController.GetInfoItemBytype(DataController.ItemRefresh[i].typeOfItem, DataController.ItemRefresh[i].levelID, DataController.ItemRefresh[i].Information.color);
                 TexhmeshPirce[i].text = itemGet.Information.priceBuy.ToString();
                 TexhmeshPirce[i].Commit();
                 // Restores the sold-out look: the marker is shown, the collider is turned off so
@@ -604,7 +604,7 @@ public class SystemItemController : MonoBehaviour {
         int p1 = UnityEngine.Random.Range(0, 2);
         int p2 = UnityEngine.Random.Range(0, 2);
         int p3 = UnityEngine.Random.Range(0, 2);
-        itemss = DataController.GetInfoItemBytype((int)DataController.ItemRefresh[idBuy].typeOfItem, (int)DataController.ItemRefresh[idBuy].levelID, (int)DataController.ItemRefresh[idBuy].Information.color);
+        itemss = DataController.GetInfoItemBytype(DataController.ItemRefresh[idBuy].typeOfItem, DataController.ItemRefresh[idBuy].levelID, DataController.ItemRefresh[idBuy].Information.color);
         int Ranss;
         // Type 0 draws a special from 0–7 and other types from 0–6, so special 7 appears only on
         // type 0.
@@ -786,7 +786,7 @@ public class SystemItemController : MonoBehaviour {
                 }
                 break;
         }
-        Info inf = Info.Create((int)itemss.Information.color, itemss.Information.levelUpgrade, itemss.Information.hp, itemss.Information.attack, itemss.Information.armor, itemss.Information.crit, itemss.Information.coinCost, itemss.Information.priceSell, itemss.Information.levelWear, itemss.Information.priceUpgrade, itemss.Information.priceBuy, itemss.Information.name, itemss.Information.jewel1, itemss.Information.jewel2, itemss.Information.jewel3, itemss.Information.typejewel1, itemss.Information.typejewel2, itemss.Information.typejewel3, itemss.Information.numberSpecial, itemss.Information.percentSpecial, itemss.Information.Increase1, itemss.Information.Increase2, itemss.Information.Increase3);
+        Info inf = Info.Create(itemss.Information.color, itemss.Information.levelUpgrade, itemss.Information.hp, itemss.Information.attack, itemss.Information.armor, itemss.Information.crit, itemss.Information.coinCost, itemss.Information.priceSell, itemss.Information.levelWear, itemss.Information.priceUpgrade, itemss.Information.priceBuy, itemss.Information.name, itemss.Information.jewel1, itemss.Information.jewel2, itemss.Information.jewel3, itemss.Information.typejewel1, itemss.Information.typejewel2, itemss.Information.typejewel3, itemss.Information.numberSpecial, itemss.Information.percentSpecial, itemss.Information.Increase1, itemss.Information.Increase2, itemss.Information.Increase3);
         // ItemBags.Count is read before Add, so it equals the list position the new item takes.
         // The base hp, attack and armor are passed again after the Info.
         ItemController itemNew = ItemController.Create(GameManager.CountList, itemss.levelID, itemss.typeOfItem, inf, 0, DataController.ItemBags.Count, 0, 0, itemss.Information.hp, itemss.Information.attack, itemss.Information.armor);
