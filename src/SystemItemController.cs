@@ -33,7 +33,7 @@ public class SystemItemController : MonoBehaviour {
     /// <summary>
     /// 14400 seconds is 4 hours, the wait between free refreshes.
     /// </summary>
-    private int _timeOneDay = 14400;
+    private int _timeFreeRefresh = 14400;
     private int _timeCoutdownlocal;// value second;
     private int _timeCoutdownlocalShow;// value second;
     private bool isFree;
@@ -50,10 +50,10 @@ public class SystemItemController : MonoBehaviour {
         // DayOfYear test covers a day change. Example: a refresh stamped at 36000 and a clock at
         // 43200 give 7200 elapsed and 7200 left.
         _timeCoutdownlocal = (int)((DateTime.Now.TimeOfDay.TotalSeconds - GameManager.TimeRefreshItem));
-        _timeCoutdownlocalShow = _timeOneDay - _timeCoutdownlocal;
+        _timeCoutdownlocalShow = _timeFreeRefresh - _timeCoutdownlocal;
         // The refresh is free when the clock reads at or before the stamp, when 14400 seconds have
         // passed, or when the day of year differs from the stamped day.
-        if (DateTime.Now.TimeOfDay.TotalSeconds <= GameManager.TimeRefreshItem || _timeCoutdownlocal >= _timeOneDay || DateTime.Now.DayOfYear != GameManager.DayRefreshItem)
+        if (DateTime.Now.TimeOfDay.TotalSeconds <= GameManager.TimeRefreshItem || _timeCoutdownlocal >= _timeFreeRefresh || DateTime.Now.DayOfYear != GameManager.DayRefreshItem)
         {
             if (Application.systemLanguage == SystemLanguage.Vietnamese)
             {
