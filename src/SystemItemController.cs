@@ -601,25 +601,25 @@ public class SystemItemController : MonoBehaviour {
         // CountList is bumped first and becomes the new item's id in ItemController.Create.
         GameManager.CountList = GameManager.CountList + 1;
         // Each value is 0 or 1 and picks between the two jewel types for its slot.
-        int p1 = UnityEngine.Random.Range(0, 2);
-        int p2 = UnityEngine.Random.Range(0, 2);
-        int p3 = UnityEngine.Random.Range(0, 2);
+        int typejewel1 = UnityEngine.Random.Range(0, 2);
+        int typejewel2 = UnityEngine.Random.Range(0, 2);
+        int typejewel3 = UnityEngine.Random.Range(0, 2);
         itemss = DataController.GetInfoItemBytype(DataController.ItemRefresh[idBuy].typeOfItem, DataController.ItemRefresh[idBuy].levelID, DataController.ItemRefresh[idBuy].Information.color);
-        int Ranss;
+        int numberSpecial;
         // Type 0 draws a special from 0–7 and other types from 0–6, so special 7 appears only on
         // type 0.
         if (DataController.ItemRefresh[idBuy].typeOfItem == 0)
         {
-            Ranss = UnityEngine.Random.Range(0, 8);
+            numberSpecial = UnityEngine.Random.Range(0, 8);
         }
         else
         {
-            Ranss = UnityEngine.Random.Range(0, 7);
+            numberSpecial = UnityEngine.Random.Range(0, 7);
         }
-        itemss.Information.numberSpecial = Ranss;
+        itemss.Information.numberSpecial = numberSpecial;
         // Percent ranges per special, upper bound excluded: 0 gives 3–8, 1 gives 5–10, 2 gives
         // 2–6, 3 gives 5–10, 4 gives 20–25, 5 gives 10–15, 6 gives 10–20 and 7 gives 1–4.
-        switch (Ranss)
+        switch (numberSpecial)
         {
             case 0:
                 randomPercent = UnityEngine.Random.Range(3, 9);
@@ -652,7 +652,7 @@ public class SystemItemController : MonoBehaviour {
         switch (itemss.typeOfItem)
         {
             case 0:
-                if (p1 == 0)
+                if (typejewel1 == 0)
                 {
                     itemss.Information.typejewel1 = 1;
                 }
@@ -660,7 +660,7 @@ public class SystemItemController : MonoBehaviour {
                 {
                     itemss.Information.typejewel1 = 3;
                 }
-                if (p2 == 0)
+                if (typejewel2 == 0)
                 {
                     itemss.Information.typejewel2 = 1;
                 }
@@ -668,7 +668,7 @@ public class SystemItemController : MonoBehaviour {
                 {
                     itemss.Information.typejewel2 = 3;
                 }
-                if (p3 == 0)
+                if (typejewel3 == 0)
                 {
                     itemss.Information.typejewel3 = 1;
                 }
@@ -679,7 +679,7 @@ public class SystemItemController : MonoBehaviour {
                 break;
 
             case 1:
-                if (p1 == 0)
+                if (typejewel1 == 0)
                 {
                     itemss.Information.typejewel1 = 0;
                 }
@@ -687,7 +687,7 @@ public class SystemItemController : MonoBehaviour {
                 {
                     itemss.Information.typejewel1 = 2;
                 }
-                if (p2 == 0)
+                if (typejewel2 == 0)
                 {
                     itemss.Information.typejewel2 = 0;
                 }
@@ -695,7 +695,7 @@ public class SystemItemController : MonoBehaviour {
                 {
                     itemss.Information.typejewel2 = 2;
                 }
-                if (p3 == 0)
+                if (typejewel3 == 0)
                 {
                     itemss.Information.typejewel3 = 0;
                 }
@@ -706,7 +706,7 @@ public class SystemItemController : MonoBehaviour {
                 break;
 
             case 2:
-                if (p1 == 0)
+                if (typejewel1 == 0)
                 {
                     itemss.Information.typejewel1 = 0;
                 }
@@ -714,7 +714,7 @@ public class SystemItemController : MonoBehaviour {
                 {
                     itemss.Information.typejewel1 = 2;
                 }
-                if (p2 == 0)
+                if (typejewel2 == 0)
                 {
                     itemss.Information.typejewel2 = 0;
                 }
@@ -722,7 +722,7 @@ public class SystemItemController : MonoBehaviour {
                 {
                     itemss.Information.typejewel2 = 2;
                 }
-                if (p3 == 0)
+                if (typejewel3 == 0)
                 {
                     itemss.Information.typejewel3 = 0;
                 }
@@ -733,7 +733,7 @@ public class SystemItemController : MonoBehaviour {
                 break;
 
             case 3:
-                if (p1 == 0)
+                if (typejewel1 == 0)
                 {
                     itemss.Information.typejewel1 = 1;
                 }
@@ -741,7 +741,7 @@ public class SystemItemController : MonoBehaviour {
                 {
                     itemss.Information.typejewel1 = 3;
                 }
-                if (p2 == 0)
+                if (typejewel2 == 0)
                 {
                     itemss.Information.typejewel2 = 1;
                 }
@@ -749,7 +749,7 @@ public class SystemItemController : MonoBehaviour {
                 {
                     itemss.Information.typejewel2 = 3;
                 }
-                if (p3 == 0)
+                if (typejewel3 == 0)
                 {
                     itemss.Information.typejewel3 = 1;
                 }
@@ -760,7 +760,7 @@ public class SystemItemController : MonoBehaviour {
                 break;
 
             case 4:
-                if (p1 == 0)
+                if (typejewel1 == 0)
                 {
                     itemss.Information.typejewel1 = 0;
                 }
@@ -768,7 +768,7 @@ public class SystemItemController : MonoBehaviour {
                 {
                     itemss.Information.typejewel1 = 2;
                 }
-                if (p2 == 0)
+                if (typejewel2 == 0)
                 {
                     itemss.Information.typejewel2 = 0;
                 }
@@ -776,7 +776,7 @@ public class SystemItemController : MonoBehaviour {
                 {
                     itemss.Information.typejewel2 = 2;
                 }
-                if (p3 == 0)
+                if (typejewel3 == 0)
                 {
                     itemss.Information.typejewel3 = 0;
                 }
