@@ -16,7 +16,7 @@ public class SystemItemController : MonoBehaviour {
     public GameObject[] PosItemRefresh;
     private int[] arraynumberRandom = new int[3];
     private ItemController itemGet;
-    private ItemController itemss;
+    private ItemController itemBuy;
     private int idBuy;
     private int countItem;
     public GameObject Notifice;
@@ -604,7 +604,7 @@ public class SystemItemController : MonoBehaviour {
         int typejewel1 = UnityEngine.Random.Range(0, 2);
         int typejewel2 = UnityEngine.Random.Range(0, 2);
         int typejewel3 = UnityEngine.Random.Range(0, 2);
-        itemss = DataController.GetInfoItemBytype(DataController.ItemRefresh[idBuy].typeOfItem, DataController.ItemRefresh[idBuy].levelID, DataController.ItemRefresh[idBuy].Information.color);
+        itemBuy = DataController.GetInfoItemBytype(DataController.ItemRefresh[idBuy].typeOfItem, DataController.ItemRefresh[idBuy].levelID, DataController.ItemRefresh[idBuy].Information.color);
         int numberSpecial;
         // Type 0 draws a special from 0–7 and other types from 0–6, so special 7 appears only on
         // type 0.
@@ -616,7 +616,7 @@ public class SystemItemController : MonoBehaviour {
         {
             numberSpecial = UnityEngine.Random.Range(0, 7);
         }
-        itemss.Information.numberSpecial = numberSpecial;
+        itemBuy.Information.numberSpecial = numberSpecial;
         // Percent ranges per special, upper bound excluded: 0 gives 3–8, 1 gives 5–10, 2 gives
         // 2–6, 3 gives 5–10, 4 gives 20–25, 5 gives 10–15, 6 gives 10–20 and 7 gives 1–4.
         switch (numberSpecial)
@@ -646,150 +646,150 @@ public class SystemItemController : MonoBehaviour {
                 randomPercent = UnityEngine.Random.Range(1, 5);
                 break;
         }
-        itemss.Information.percentSpecial = randomPercent;
+        itemBuy.Information.percentSpecial = randomPercent;
         // Types 0 and 3 get jewel type 1 or 3, while types 1, 2 and 4 get 0 or 2. Any other type
-        // keeps the typejewel values itemss already has.
-        switch (itemss.typeOfItem)
+        // keeps the typejewel values itemBuy already has.
+        switch (itemBuy.typeOfItem)
         {
             case 0:
                 if (typejewel1 == 0)
                 {
-                    itemss.Information.typejewel1 = 1;
+                    itemBuy.Information.typejewel1 = 1;
                 }
                 else
                 {
-                    itemss.Information.typejewel1 = 3;
+                    itemBuy.Information.typejewel1 = 3;
                 }
                 if (typejewel2 == 0)
                 {
-                    itemss.Information.typejewel2 = 1;
+                    itemBuy.Information.typejewel2 = 1;
                 }
                 else
                 {
-                    itemss.Information.typejewel2 = 3;
+                    itemBuy.Information.typejewel2 = 3;
                 }
                 if (typejewel3 == 0)
                 {
-                    itemss.Information.typejewel3 = 1;
+                    itemBuy.Information.typejewel3 = 1;
                 }
                 else
                 {
-                    itemss.Information.typejewel3 = 3;
+                    itemBuy.Information.typejewel3 = 3;
                 }
                 break;
 
             case 1:
                 if (typejewel1 == 0)
                 {
-                    itemss.Information.typejewel1 = 0;
+                    itemBuy.Information.typejewel1 = 0;
                 }
                 else
                 {
-                    itemss.Information.typejewel1 = 2;
+                    itemBuy.Information.typejewel1 = 2;
                 }
                 if (typejewel2 == 0)
                 {
-                    itemss.Information.typejewel2 = 0;
+                    itemBuy.Information.typejewel2 = 0;
                 }
                 else
                 {
-                    itemss.Information.typejewel2 = 2;
+                    itemBuy.Information.typejewel2 = 2;
                 }
                 if (typejewel3 == 0)
                 {
-                    itemss.Information.typejewel3 = 0;
+                    itemBuy.Information.typejewel3 = 0;
                 }
                 else
                 {
-                    itemss.Information.typejewel3 = 2;
+                    itemBuy.Information.typejewel3 = 2;
                 }
                 break;
 
             case 2:
                 if (typejewel1 == 0)
                 {
-                    itemss.Information.typejewel1 = 0;
+                    itemBuy.Information.typejewel1 = 0;
                 }
                 else
                 {
-                    itemss.Information.typejewel1 = 2;
+                    itemBuy.Information.typejewel1 = 2;
                 }
                 if (typejewel2 == 0)
                 {
-                    itemss.Information.typejewel2 = 0;
+                    itemBuy.Information.typejewel2 = 0;
                 }
                 else
                 {
-                    itemss.Information.typejewel2 = 2;
+                    itemBuy.Information.typejewel2 = 2;
                 }
                 if (typejewel3 == 0)
                 {
-                    itemss.Information.typejewel3 = 0;
+                    itemBuy.Information.typejewel3 = 0;
                 }
                 else
                 {
-                    itemss.Information.typejewel3 = 2;
+                    itemBuy.Information.typejewel3 = 2;
                 }
                 break;
 
             case 3:
                 if (typejewel1 == 0)
                 {
-                    itemss.Information.typejewel1 = 1;
+                    itemBuy.Information.typejewel1 = 1;
                 }
                 else
                 {
-                    itemss.Information.typejewel1 = 3;
+                    itemBuy.Information.typejewel1 = 3;
                 }
                 if (typejewel2 == 0)
                 {
-                    itemss.Information.typejewel2 = 1;
+                    itemBuy.Information.typejewel2 = 1;
                 }
                 else
                 {
-                    itemss.Information.typejewel2 = 3;
+                    itemBuy.Information.typejewel2 = 3;
                 }
                 if (typejewel3 == 0)
                 {
-                    itemss.Information.typejewel3 = 1;
+                    itemBuy.Information.typejewel3 = 1;
                 }
                 else
                 {
-                    itemss.Information.typejewel3 = 3;
+                    itemBuy.Information.typejewel3 = 3;
                 }
                 break;
 
             case 4:
                 if (typejewel1 == 0)
                 {
-                    itemss.Information.typejewel1 = 0;
+                    itemBuy.Information.typejewel1 = 0;
                 }
                 else
                 {
-                    itemss.Information.typejewel1 = 2;
+                    itemBuy.Information.typejewel1 = 2;
                 }
                 if (typejewel2 == 0)
                 {
-                    itemss.Information.typejewel2 = 0;
+                    itemBuy.Information.typejewel2 = 0;
                 }
                 else
                 {
-                    itemss.Information.typejewel2 = 2;
+                    itemBuy.Information.typejewel2 = 2;
                 }
                 if (typejewel3 == 0)
                 {
-                    itemss.Information.typejewel3 = 0;
+                    itemBuy.Information.typejewel3 = 0;
                 }
                 else
                 {
-                    itemss.Information.typejewel3 = 2;
+                    itemBuy.Information.typejewel3 = 2;
                 }
                 break;
         }
-        Info inf = Info.Create(itemss.Information.color, itemss.Information.levelUpgrade, itemss.Information.hp, itemss.Information.attack, itemss.Information.armor, itemss.Information.crit, itemss.Information.coinCost, itemss.Information.priceSell, itemss.Information.levelWear, itemss.Information.priceUpgrade, itemss.Information.priceBuy, itemss.Information.name, itemss.Information.jewel1, itemss.Information.jewel2, itemss.Information.jewel3, itemss.Information.typejewel1, itemss.Information.typejewel2, itemss.Information.typejewel3, itemss.Information.numberSpecial, itemss.Information.percentSpecial, itemss.Information.Increase1, itemss.Information.Increase2, itemss.Information.Increase3);
+        Info inf = Info.Create(itemBuy.Information.color, itemBuy.Information.levelUpgrade, itemBuy.Information.hp, itemBuy.Information.attack, itemBuy.Information.armor, itemBuy.Information.crit, itemBuy.Information.coinCost, itemBuy.Information.priceSell, itemBuy.Information.levelWear, itemBuy.Information.priceUpgrade, itemBuy.Information.priceBuy, itemBuy.Information.name, itemBuy.Information.jewel1, itemBuy.Information.jewel2, itemBuy.Information.jewel3, itemBuy.Information.typejewel1, itemBuy.Information.typejewel2, itemBuy.Information.typejewel3, itemBuy.Information.numberSpecial, itemBuy.Information.percentSpecial, itemBuy.Information.Increase1, itemBuy.Information.Increase2, itemBuy.Information.Increase3);
         // ItemBags.Count is read before Add, so it equals the list position the new item takes.
         // The base hp, attack and armor are passed again after the Info.
-        ItemController itemNew = ItemController.Create(GameManager.CountList, itemss.levelID, itemss.typeOfItem, inf, 0, DataController.ItemBags.Count, 0, 0, itemss.Information.hp, itemss.Information.attack, itemss.Information.armor);
+        ItemController itemNew = ItemController.Create(GameManager.CountList, itemBuy.levelID, itemBuy.typeOfItem, inf, 0, DataController.ItemBags.Count, 0, 0, itemBuy.Information.hp, itemBuy.Information.attack, itemBuy.Information.armor);
         DataController.ItemBags.Add(itemNew);
     }
 
