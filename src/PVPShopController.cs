@@ -312,21 +312,21 @@ public class PVPShopController : MonoBehaviour
     }
     private InfoPVPEnemy ConvertDataCompetitor(string data)
     {
+        string useID = string.Empty;
         string usename = string.Empty;
-        string usefb = string.Empty;
         int rank = 0, power = 0, level = 0;
         string country = string.Empty;
         string[] arrData = data.Split('#');
         if (arrData.Length > 0)
         {
-            usename = arrData[0];
-            usefb = arrData[1];
+            useID = arrData[0];
+            usename = arrData[1];
             rank = int.Parse(arrData[2]);
             power = int.Parse(arrData[3]);
             level = int.Parse(arrData[4]);
             country = arrData[5];
         }
-        InfoPVPEnemy info = new InfoPVPEnemy(usename, usefb, rank, power, level, country);
+        InfoPVPEnemy info = new InfoPVPEnemy(useID, usename, rank, power, level, country);
         return info;
     }
     private void OnclickGame(tk2dUIItem tk)
