@@ -9,7 +9,6 @@ using AssetBundles;
 using System;
 using DG.Tweening;
 using UnityEngine.SocialPlatforms;
-using CodeStage.AntiCheat.EasyRead;
 using System.Linq.Expressions;
 using Facebook.Unity;
 using UnityEngine.SceneManagement;
