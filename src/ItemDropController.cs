@@ -420,8 +420,8 @@ public class ItemDropController : MonoBehaviour
 					}
 				} else if (GameManager.stage >= 10 && GameManager.stage < 30) {
 					randomWeapon = UnityEngine.Random.Range (0, 100);
-					// Example at stage 20: the cut points are 40 and 90, giving 40% tier 2, 50%
-					// tier 2 and 10% tier 3 for tiers 1, 2 and 3 respectively.
+					// Example at stage 20: the cut points are 40 and 90, giving 40% tier 1, 50%
+					// tier 2 and 10% tier 3.
 					if (randomWeapon < (80 - ((GameManager.stage - 10) * 4))) {
 						IdItemdrop = 1;
 					} else if (randomWeapon >= (80 - ((GameManager.stage - 10) * 4)) && randomWeapon < (100 - ((GameManager.stage - 10) * 1))) {
