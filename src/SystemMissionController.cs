@@ -37,7 +37,7 @@ public class SystemMissionController : MonoBehaviour
     {
         Board.transform.DOScale(1.0f, 0.75f).SetEase(Ease.OutBack);
         counta = 0;
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < maxOfMaxDaily.Length; i++)
         {
             if (GameManager.MaxClipDaily[i] >= maxOfMaxDaily[i])
             {
@@ -51,7 +51,7 @@ public class SystemMissionController : MonoBehaviour
     void Update()
     {
         bool check = false;
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < maxOfMax.Length; i++)
         {
             if (GameManager.receive[i] < 5 && GameManager.MaxClip[i] >= maxOfMax[i][GameManager.receive[i]])
             {
@@ -60,7 +60,7 @@ public class SystemMissionController : MonoBehaviour
             }
         }
         bool check1 = false;
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < maxOfMaxDaily.Length; i++)
         {
             if(GameManager.receiveDaily[i] == 0 && GameManager.MaxClipDaily[i] >= maxOfMaxDaily[i])
             {
