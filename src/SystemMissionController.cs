@@ -50,26 +50,26 @@ public class SystemMissionController : MonoBehaviour
     
     void Update()
     {
-        bool check = false;
+        bool hasMainReward = false;
         for (int i = 0; i < maxOfMax.Length; i++)
         {
             if (GameManager.receive[i] < 5 && GameManager.MaxClip[i] >= maxOfMax[i][GameManager.receive[i]])
             {
-                check = true;
+                hasMainReward = true;
                 break;
             }
         }
-        bool check1 = false;
+        bool hasDailyReward = false;
         for (int i = 0; i < maxOfMaxDaily.Length; i++)
         {
             if(GameManager.receiveDaily[i] == 0 && GameManager.MaxClipDaily[i] >= maxOfMaxDaily[i])
             {
-                check1 = true;
+                hasDailyReward = true;
                 break;
 
             }
         }
-        if (check)
+        if (hasMainReward)
         {
             pointRed.SetActive(true);
         }
@@ -77,7 +77,7 @@ public class SystemMissionController : MonoBehaviour
         {
             pointRed.SetActive(false);
         }
-        if (check1)
+        if (hasDailyReward)
         {
             pointRed1.SetActive(true);
         }
