@@ -14,7 +14,7 @@ public class SystemMissionController : MonoBehaviour
     public GameObject pointRed;
     public GameObject pointRed1;
     public GameObject Notifice;
-    int counta;
+    int countDailyDone;
     public GameObject Board;
     int[][] maxOfMax = new int[][]
     {
@@ -36,15 +36,15 @@ public class SystemMissionController : MonoBehaviour
     void OnEnable()
     {
         Board.transform.DOScale(1.0f, 0.75f).SetEase(Ease.OutBack);
-        counta = 0;
+        countDailyDone = 0;
         for (int i = 0; i < maxOfMaxDaily.Length; i++)
         {
             if (GameManager.MaxClipDaily[i] >= maxOfMaxDaily[i])
             {
-                counta++;
+                countDailyDone++;
             }
         }
-        GameManager.MaxClipDaily[7] = counta;
+        GameManager.MaxClipDaily[7] = countDailyDone;
         OnclickMainQuest();
     }
     
