@@ -69,11 +69,11 @@ public class SystemJewel : MonoBehaviour
         {
             if (DataController.JewelBags[i].isUse == 0)
             {
-                GameObject obj = Instantiate(Jewel, BoxRight[count].transform.position, Quaternion.identity);
-                obj.transform.parent = BoxRight[count].transform;
-                obj.GetComponent<JewelController>().SetData(DataController.JewelBags[i].ItemID);
-                obj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-                GameManager.ListJewels.Add(obj);
+                GameObject jewel = Instantiate(Jewel, BoxRight[count].transform.position, Quaternion.identity);
+                jewel.transform.parent = BoxRight[count].transform;
+                jewel.GetComponent<JewelController>().SetData(DataController.JewelBags[i].ItemID);
+                jewel.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                GameManager.ListJewels.Add(jewel);
                 count++;
             }
         }
@@ -121,11 +121,11 @@ public class SystemJewel : MonoBehaviour
         {
             if (DataController.JewelBags[i].isUse == 0)
             {
-                GameObject obj = Instantiate(Jewel, BoxRight[count].transform.position, Quaternion.identity);
-                obj.transform.parent = BoxRight[count].transform;
-                obj.GetComponent<JewelController>().SetData(DataController.JewelBags[i].ItemID);
-                obj.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-                GameManager.ListJewels.Add(obj);
+                GameObject jewel = Instantiate(Jewel, BoxRight[count].transform.position, Quaternion.identity);
+                jewel.transform.parent = BoxRight[count].transform;
+                jewel.GetComponent<JewelController>().SetData(DataController.JewelBags[i].ItemID);
+                jewel.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                GameManager.ListJewels.Add(jewel);
                 count++;
             }
         }
