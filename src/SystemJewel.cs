@@ -93,7 +93,7 @@ public class SystemJewel : MonoBehaviour
     }
     public void InstanceJoin()
     {
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < GameManager.IdjewelJoin.Length; i++)
         {
             if (GameManager.IdjewelJoin[i] != -1)
             {
