@@ -171,10 +171,10 @@ public class DialogInfomationItem : MonoBehaviour
         levelID = Items.levelID;
         typeOfItem = Items.typeOfItem;
         colorItem = Items.Information.color;
-        hp = (float)Items.Information.hp;
+        hp = Items.Information.hp;
         attack = Items.Information.attack;
         armor = Items.Information.armor;
-        crit = (float)Items.Information.crit;
+        crit = Items.Information.crit;
         priceSell = Items.Information.priceSell;
         levelWear = Items.Information.levelWear;
         name = Items.Information.name;
@@ -227,7 +227,7 @@ public class DialogInfomationItem : MonoBehaviour
         hp = Items.Information.hp;
         attack = Items.Information.attack;
         armor = Items.Information.armor;
-        crit = (float)Items.Information.crit;
+        crit = Items.Information.crit;
         priceSell = Items.Information.priceSell;
         levelWear = Items.Information.levelWear;
         name = Items.Information.name;
