@@ -498,7 +498,6 @@ public class DialogInfomationItem : MonoBehaviour
             systemSet.SetActive(true);
             systemSkill.SetActive(false);
             Line2.text = "Set";
-            Line2.ToString();
             if (Application.systemLanguage == SystemLanguage.Vietnamese)
             {
                 textMeshSet[0].text = GameManager.nameSetPos1VN[levelID];
@@ -517,7 +516,6 @@ public class DialogInfomationItem : MonoBehaviour
         }else if(typeOfItem == 0)
         {
             Line2.text = "Skill";
-            Line2.ToString();
             systemSet.SetActive(false);
             systemSkill.SetActive(true);
             // Skill sprites are read from row levelID + 1, one row ahead of the item level.
@@ -561,7 +559,6 @@ public class DialogInfomationItem : MonoBehaviour
             systemSet.SetActive(false);
             systemSkill.SetActive(false);
             Line2.text = "Set";
-            Line2.ToString();
         }
     }
 
