@@ -21,7 +21,7 @@ public class DialogInfomationItem : MonoBehaviour
     public float crit = 0;
     public int priceSell = 0;
     public int levelWear = 0;
-    private string name = string.Empty;
+    private string itemName = string.Empty;
     public int levelUpgrade = 0;
     public int typeOfWp = 0;
 
@@ -177,7 +177,7 @@ public class DialogInfomationItem : MonoBehaviour
         crit = Items.Information.crit;
         priceSell = Items.Information.priceSell;
         levelWear = Items.Information.levelWear;
-        name = Items.Information.name;
+        itemName = Items.Information.name;
         typeOfWp = Items.typesOfWeapon;
         levelUpgrade = Items.Information.levelUpgrade;
 
@@ -230,7 +230,7 @@ public class DialogInfomationItem : MonoBehaviour
         crit = Items.Information.crit;
         priceSell = Items.Information.priceSell;
         levelWear = Items.Information.levelWear;
-        name = Items.Information.name;
+        itemName = Items.Information.name;
         typeOfWp = Items.typesOfWeapon;
         levelUpgrade = Items.Information.levelUpgrade;
         systemJewels.SetActive(false);
@@ -397,7 +397,7 @@ public class DialogInfomationItem : MonoBehaviour
         }
         else
         {
-            textMeshInfo[6].text = name;
+            textMeshInfo[6].text = itemName;
             textMeshInfo[6].Commit();
         }
         // Wings (type 5) carry no jewel panel.
