@@ -34,16 +34,16 @@ public class EnterNamePVP : MonoBehaviour {
 			if(texhMeshCode.text.Length > 3 && texhMeshCode.text.Length <= 12)
 			{
 				
-				bool ch = false;
+				bool hasSymbol = false;
 				if (texhMeshCode.text.IndexOfAny(delimiters) >= 0)
 				{
-					  ch = true;
+					  hasSymbol = true;
 				}
 				else
 				{
-					 ch = false;
+					 hasSymbol = false;
 				}
-				if(ch)
+				if(hasSymbol)
 				{
 					this.InstanceNoti (13);
 				}
