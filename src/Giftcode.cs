@@ -75,7 +75,7 @@ public class Giftcode : MonoBehaviour {
 							GameManager.BonusGiftcode [indexCode] += 1;
 							ReceiveBonus ();
 						} else {
-							GameObject newNoti = (GameObject)Instantiate (Notifice, new Vector3 (0, 0.75f, -2f), Quaternion.identity);
+							Instantiate (Notifice, new Vector3 (0, 0.75f, -2f), Quaternion.identity);
 						}
 					} else if (indexCode == 8) {
 						GameObject BonusGiftcodeController = (GameObject)Instantiate (systemBonusGiftCode, Vector2.zero, Quaternion.identity);
@@ -90,7 +90,7 @@ public class Giftcode : MonoBehaviour {
 							GameManager.BonusGiftcode [indexCode] += 1;
 							ReceiveBonus ();
 						} else {
-							GameObject newNoti = (GameObject)Instantiate (Notifice, new Vector3 (0, 0.75f, -2f), Quaternion.identity);
+							Instantiate (Notifice, new Vector3 (0, 0.75f, -2f), Quaternion.identity);
 						}
 					} else if (indexCode == 20) {
 						GameObject BonusGiftcodeController = (GameObject)Instantiate (systemBonusGiftCode, Vector2.zero, Quaternion.identity);
@@ -106,7 +106,7 @@ public class Giftcode : MonoBehaviour {
 							GameManager.BonusGiftcode [indexCode] += 1;
 							ReceiveBonus ();
 						} else {
-							GameObject newNoti = (GameObject)Instantiate (Notifice, new Vector3 (0, 0.75f, -2f), Quaternion.identity);
+							Instantiate (Notifice, new Vector3 (0, 0.75f, -2f), Quaternion.identity);
 						}
 					} else {
 						// Remaining codes (11-14 and 29 onward) grant without spawning the bonus
