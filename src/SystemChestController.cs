@@ -29,10 +29,9 @@ public class SystemChestController : MonoBehaviour {
             if (countItem < 40)
             {
                 GameManager.totalGem -= priceOneChest[index];
-                int id = uiitem.gameObject.GetComponent<IndexController>().index;
                 GameObject Open = (GameObject)Object.Instantiate(Bonus, new Vector3(0, 0, -1), Quaternion.identity);
                 Open.GetComponent<BonusChest>().numberItem = 1;
-                Open.GetComponent<BonusChest>().idChest = id;
+                Open.GetComponent<BonusChest>().idChest = index;
             }
             else
             {
@@ -64,10 +63,9 @@ public class SystemChestController : MonoBehaviour {
             if (countItem <= 30)
             {
                 GameManager.totalGem -= priceTenChest[index];
-                int id = uiitem.gameObject.GetComponent<IndexController>().index;
                 GameObject Open = (GameObject)Object.Instantiate(Bonus, new Vector3(0, 0, -1), Quaternion.identity);
                 Open.GetComponent<BonusChest>().numberItem = 10;
-                Open.GetComponent<BonusChest>().idChest = id;
+                Open.GetComponent<BonusChest>().idChest = index;
             }
             else
             {
