@@ -4,11 +4,11 @@ public class BtnAttackController : MonoBehaviour {
     public GameObject Player;
     void OnEnable()
     {
-        EasyTouch.On_TouchDown += new EasyTouch.TouchDownHandler(BtnAttack);
+        EasyTouch.On_TouchDown += BtnAttack;
     }
     void OnDisable()
     {
-        EasyTouch.On_TouchDown -= new EasyTouch.TouchDownHandler(BtnAttack);
+        EasyTouch.On_TouchDown -= BtnAttack;
     }
     void BtnAttack(Gesture gesture)
     {
