@@ -110,8 +110,8 @@ public class SystemMissionController : MonoBehaviour
                 if (CheckMyConnection.GetHtmlFromUri("http://google.com") == string.Empty || !(CheckMyConnection.GetHtmlFromUri("http://google.com").Contains("schema.org/WebPage")))
                 {
                     AudioController.Instance.SoundError();
-                    GameObject obj = Instantiate(Notifice, new Vector3(0, 0, -2), Quaternion.identity);
-                    obj.GetComponent<NotificeController>().type = 2;
+                    GameObject noti = Instantiate(Notifice, new Vector3(0, 0, -2), Quaternion.identity);
+                    noti.GetComponent<NotificeController>().type = 2;
                     GameManager._hasNetwork = false;
                     return;
                 }
@@ -130,8 +130,8 @@ public class SystemMissionController : MonoBehaviour
             catch (System.Exception)
             {
                 AudioController.Instance.SoundError();
-                GameObject obj = Instantiate(Notifice, new Vector3(0, 0, -2), Quaternion.identity);
-                obj.GetComponent<NotificeController>().type = 2;
+                GameObject noti = Instantiate(Notifice, new Vector3(0, 0, -2), Quaternion.identity);
+                noti.GetComponent<NotificeController>().type = 2;
                 GameManager._hasNetwork = false;
                 return;
             }
