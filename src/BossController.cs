@@ -612,11 +612,11 @@ public class BossController : MonoBehaviour
 					}
 					else
 					{
-						GameObject obj = (GameObject)UnityEngine.Object.Instantiate(eff2Boss2, _target.transform.position + new Vector3(0f, 1.2f, 0f), Quaternion.identity);
+						GameObject effect = (GameObject)UnityEngine.Object.Instantiate(eff2Boss2, _target.transform.position + new Vector3(0f, 1.2f, 0f), Quaternion.identity);
 						// Effects and projectiles are mirrored with a -1 x scale when the boss is
 						// on the right of the target, and elsewhere when firing to the right. The
 						// side decides the offset sign as well.
-						obj.transform.localScale = new Vector3(-1f, 1f, 1f);
+						effect.transform.localScale = new Vector3(-1f, 1f, 1f);
 					}
 					_target.GetComponent<PlayerController>().get_HitEnemy(damageBoss, base.gameObject, true);
 				}
@@ -625,24 +625,24 @@ public class BossController : MonoBehaviour
 			{
 				if (base.transform.position.x < _target.transform.position.x)
 				{
-					GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(0.5f, 1.2f, 0f), Quaternion.identity);
-					gameObject.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 600f);
-					gameObject.GetComponent<ProjectileController>().damage = damageBoss;
+					GameObject bulletRight = (GameObject)UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(0.5f, 1.2f, 0f), Quaternion.identity);
+					bulletRight.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 600f);
+					bulletRight.GetComponent<ProjectileController>().damage = damageBoss;
 					// targetShoot records the boss as the source of the projectile.
-					gameObject.GetComponent<ProjectileController>().targetShoot = base.gameObject;
+					bulletRight.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 					return;
 				}
-				GameObject gameObject2 = (GameObject)UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(-0.5f, 1.2f, 0f), Quaternion.identity);
-				gameObject2.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 600f);
-				gameObject2.GetComponent<ProjectileController>().damage = damageBoss;
-				gameObject2.GetComponent<ProjectileController>().targetShoot = base.gameObject;
+				GameObject bulletLeft = (GameObject)UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(-0.5f, 1.2f, 0f), Quaternion.identity);
+				bulletLeft.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 600f);
+				bulletLeft.GetComponent<ProjectileController>().damage = damageBoss;
+				bulletLeft.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 			}
 			else if (typeOfBoss == 30)
 			{
 				if (base.transform.position.x < _target.transform.position.x)
 				{
-					GameObject obj2 = (GameObject)UnityEngine.Object.Instantiate(bulletBoss7, base.transform.position + new Vector3(3f, 0f, 0f), Quaternion.identity);
-					obj2.transform.localScale = new Vector3(-1f, 1f, 1f);
+					GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(bulletBoss7, base.transform.position + new Vector3(3f, 0f, 0f), Quaternion.identity);
+					bullet.transform.localScale = new Vector3(-1f, 1f, 1f);
 				}
 				else
 				{
@@ -664,8 +664,8 @@ public class BossController : MonoBehaviour
 			{
 				if (base.transform.position.x < _target.transform.position.x)
 				{
-					GameObject obj3 = (GameObject)UnityEngine.Object.Instantiate(bulletDragon2, base.transform.position + new Vector3(4.3f, 2f, 0f), Quaternion.identity);
-					obj3.transform.localScale = new Vector3(-1f, 1f, 1f);
+					GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(bulletDragon2, base.transform.position + new Vector3(4.3f, 2f, 0f), Quaternion.identity);
+					bullet.transform.localScale = new Vector3(-1f, 1f, 1f);
 				}
 				else
 				{
@@ -690,8 +690,8 @@ public class BossController : MonoBehaviour
 				}
 				if (base.transform.position.x < _target.transform.position.x)
 				{
-					GameObject obj4 = (GameObject)UnityEngine.Object.Instantiate(bulletDragon2, base.transform.position + new Vector3(4.3f, 2f, 0f), Quaternion.identity);
-					obj4.transform.localScale = new Vector3(-1f, 1f, 1f);
+					GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(bulletDragon2, base.transform.position + new Vector3(4.3f, 2f, 0f), Quaternion.identity);
+					bullet.transform.localScale = new Vector3(-1f, 1f, 1f);
 				}
 				else
 				{
@@ -729,31 +729,31 @@ public class BossController : MonoBehaviour
 				{
 					if (base.transform.position.x < _target.transform.position.x)
 					{
-						GameObject obj5 = (GameObject)UnityEngine.Object.Instantiate(skillWitch, base.transform.position + new Vector3(0.6f, 1.2f, 0f), Quaternion.identity);
-						obj5.transform.localScale = new Vector3(-1f, 1f, 1f);
-						obj5.GetComponent<ProjectileController>().damage = damageBoss * 2;
-						obj5.GetComponent<ProjectileController>().targetShoot = base.gameObject;
+						GameObject skill = (GameObject)UnityEngine.Object.Instantiate(skillWitch, base.transform.position + new Vector3(0.6f, 1.2f, 0f), Quaternion.identity);
+						skill.transform.localScale = new Vector3(-1f, 1f, 1f);
+						skill.GetComponent<ProjectileController>().damage = damageBoss * 2;
+						skill.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 					}
 					else
 					{
-						GameObject gameObject3 = (GameObject)UnityEngine.Object.Instantiate(skillWitch, base.transform.position + new Vector3(-0.6f, 1.2f, 0f), Quaternion.identity);
-						gameObject3.GetComponent<ProjectileController>().damage = damageBoss * 2;
-						gameObject3.GetComponent<ProjectileController>().targetShoot = base.gameObject;
+						GameObject skill = (GameObject)UnityEngine.Object.Instantiate(skillWitch, base.transform.position + new Vector3(-0.6f, 1.2f, 0f), Quaternion.identity);
+						skill.GetComponent<ProjectileController>().damage = damageBoss * 2;
+						skill.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 					}
 				}
 				else if (base.transform.position.x < _target.transform.position.x)
 				{
-					GameObject gameObject4 = (GameObject)UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(0.5f, 1.2f, 0f), Quaternion.identity);
-					gameObject4.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 600f);
-					gameObject4.GetComponent<ProjectileController>().damage = damageBoss * 2;
-					gameObject4.GetComponent<ProjectileController>().targetShoot = base.gameObject;
+					GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(0.5f, 1.2f, 0f), Quaternion.identity);
+					bullet.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 600f);
+					bullet.GetComponent<ProjectileController>().damage = damageBoss * 2;
+					bullet.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 				}
 				else
 				{
-					GameObject gameObject5 = (GameObject)UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(-0.5f, 1.2f, 0f), Quaternion.identity);
-					gameObject5.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 600f);
-					gameObject5.GetComponent<ProjectileController>().damage = damageBoss * 2;
-					gameObject5.GetComponent<ProjectileController>().targetShoot = base.gameObject;
+					GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(-0.5f, 1.2f, 0f), Quaternion.identity);
+					bullet.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 600f);
+					bullet.GetComponent<ProjectileController>().damage = damageBoss * 2;
+					bullet.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 				}
 			}
 			else if (typeOfBoss == 30)
@@ -761,24 +761,24 @@ public class BossController : MonoBehaviour
 				if (state.ToString() == "attack2")
 				{
 					// Spawns at the target's x on the ground line, not at the boss.
-					GameObject gameObject6 = (GameObject)UnityEngine.Object.Instantiate(skillBoss7, new Vector3(_target.transform.position.x, -2.05f, 0f), Quaternion.identity);
-					gameObject6.GetComponent<ProjectileController>().damage = damageBoss * 2;
-					gameObject6.GetComponent<ProjectileController>().targetShoot = base.gameObject;
+					GameObject skill = (GameObject)UnityEngine.Object.Instantiate(skillBoss7, new Vector3(_target.transform.position.x, -2.05f, 0f), Quaternion.identity);
+					skill.GetComponent<ProjectileController>().damage = damageBoss * 2;
+					skill.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 				}
 				else if (base.transform.position.x < _target.transform.position.x)
 				{
-					GameObject obj6 = (GameObject)UnityEngine.Object.Instantiate(skillBoss72, base.transform.position + new Vector3(3f, 0f, 0f), Quaternion.identity);
-					obj6.transform.localScale = new Vector3(-1f, 1f, 1f);
-					obj6.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 200f);
-					obj6.GetComponent<ProjectileController>().damage = damageBoss * 2;
-					obj6.GetComponent<ProjectileController>().targetShoot = base.gameObject;
+					GameObject skill = (GameObject)UnityEngine.Object.Instantiate(skillBoss72, base.transform.position + new Vector3(3f, 0f, 0f), Quaternion.identity);
+					skill.transform.localScale = new Vector3(-1f, 1f, 1f);
+					skill.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 200f);
+					skill.GetComponent<ProjectileController>().damage = damageBoss * 2;
+					skill.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 				}
 				else
 				{
-					GameObject gameObject7 = (GameObject)UnityEngine.Object.Instantiate(skillBoss72, base.transform.position + new Vector3(-3f, 0f, 0f), Quaternion.identity);
-					gameObject7.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 200f);
-					gameObject7.GetComponent<ProjectileController>().damage = damageBoss * 2;
-					gameObject7.GetComponent<ProjectileController>().targetShoot = base.gameObject;
+					GameObject skill = (GameObject)UnityEngine.Object.Instantiate(skillBoss72, base.transform.position + new Vector3(-3f, 0f, 0f), Quaternion.identity);
+					skill.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 200f);
+					skill.GetComponent<ProjectileController>().damage = damageBoss * 2;
+					skill.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 				}
 			}
 			else if (typeOfBoss == 31)
@@ -805,18 +805,18 @@ public class BossController : MonoBehaviour
 				{
 					if (base.transform.position.x < _target.transform.position.x)
 					{
-						GameObject obj7 = (GameObject)UnityEngine.Object.Instantiate(bulletBoss9, base.transform.position + new Vector3(0.6f, 1.2f, 0f), Quaternion.identity);
-						obj7.transform.localScale = new Vector3(-1f, 1f, 1f);
-						obj7.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 600f);
-						obj7.GetComponent<ProjectileController>().damage = damageBoss * 4;
-						obj7.GetComponent<ProjectileController>().targetShoot = base.gameObject;
+						GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(bulletBoss9, base.transform.position + new Vector3(0.6f, 1.2f, 0f), Quaternion.identity);
+						bullet.transform.localScale = new Vector3(-1f, 1f, 1f);
+						bullet.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 600f);
+						bullet.GetComponent<ProjectileController>().damage = damageBoss * 4;
+						bullet.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 					}
 					else
 					{
-						GameObject gameObject8 = (GameObject)UnityEngine.Object.Instantiate(bulletBoss9, base.transform.position + new Vector3(-0.6f, 1.2f, 0f), Quaternion.identity);
-						gameObject8.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 600f);
-						gameObject8.GetComponent<ProjectileController>().damage = damageBoss * 4;
-						gameObject8.GetComponent<ProjectileController>().targetShoot = base.gameObject;
+						GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(bulletBoss9, base.transform.position + new Vector3(-0.6f, 1.2f, 0f), Quaternion.identity);
+						bullet.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 600f);
+						bullet.GetComponent<ProjectileController>().damage = damageBoss * 4;
+						bullet.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 					}
 				}
 				else if (distance < distanceAttackNone)
@@ -953,11 +953,11 @@ public class BossController : MonoBehaviour
 			{
 				AudioController.Instance.SoundBlood();
 				_target.GetComponent<PlayerController>().InstanceCombo();
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(blood, base.transform.position + new Vector3(0f, 1.2f, 0f), blood.transform.rotation);
-				UnityEngine.Object.Destroy(gameObject, 0.8f);
+				GameObject bloodSplash = (GameObject)UnityEngine.Object.Instantiate(blood, base.transform.position + new Vector3(0f, 1.2f, 0f), blood.transform.rotation);
+				UnityEngine.Object.Destroy(bloodSplash, 0.8f);
 			}
-			GameObject obj = (GameObject)UnityEngine.Object.Instantiate(systemBlood, base.transform.position + new Vector3(0f, 2.5f, 0f), Quaternion.identity);
-			obj.GetComponent<TextmeshBlood>().Blood = -currentDmg;
+			GameObject damageNumber = (GameObject)UnityEngine.Object.Instantiate(systemBlood, base.transform.position + new Vector3(0f, 2.5f, 0f), Quaternion.identity);
+			damageNumber.GetComponent<TextmeshBlood>().Blood = -currentDmg;
 		}
 		// The isdeath guard makes the kill counters, drops and EnemyKilled run only once, even if
 		// more hits land afterwards.
@@ -975,8 +975,8 @@ public class BossController : MonoBehaviour
 			{
 				StartCoroutine(InstanceCoinDrop());
 				StartCoroutine(InstanceItemSLL());
-				int num = UnityEngine.Random.Range(0, 100);
-				if (num < 20)
+				int jewelRoll = UnityEngine.Random.Range(0, 100);
+				if (jewelRoll < 20)
 				{
 					InstanceJewels();
 				}
@@ -985,8 +985,8 @@ public class BossController : MonoBehaviour
 			{
 				StartCoroutine(InstanceCoinDrop());
 				StartCoroutine(InstanceItem());
-				int num2 = UnityEngine.Random.Range(0, 100);
-				if (num2 < 30)
+				int jewelRoll = UnityEngine.Random.Range(0, 100);
+				if (jewelRoll < 30)
 				{
 					InstanceJewels();
 				}
@@ -1120,12 +1120,12 @@ public class BossController : MonoBehaviour
 
 	private void InstanceJewels()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Jewels, base.transform.position + new Vector3(0f, 0.8f, 0f), Quaternion.identity);
+		GameObject jewel = (GameObject)UnityEngine.Object.Instantiate(Jewels, base.transform.position + new Vector3(0f, 0.8f, 0f), Quaternion.identity);
 		// Jewel types come from 0..3 and item types from 0..4, because the upper bound is
 		// exclusive.
 		int typeOfItem = UnityEngine.Random.Range(0, 4);
-		gameObject.GetComponent<JewelDropController>().typeOfItem = typeOfItem;
-		gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(-0.4f, 0.4f), UnityEngine.Random.Range(1.5f, 2f)) * 380f);
+		jewel.GetComponent<JewelDropController>().typeOfItem = typeOfItem;
+		jewel.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(-0.4f, 0.4f), UnityEngine.Random.Range(1.5f, 2f)) * 380f);
 	}
 
 	public void returnDamage(int currentDame)
