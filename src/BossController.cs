@@ -153,7 +153,7 @@ public class BossController : MonoBehaviour
 			distanceAttack = 4f;
 			distanceAttackNone = 4f;
 		}
-		damageBoss = (int)GameManager.damageEnemy[typeOfBoss];
+		damageBoss = GameManager.damageEnemy[typeOfBoss];
 		currentBoss = damageBoss;
 		// From stage 200 on, damage is multiplied by boss type: 24-30 by 8, 33 and above by 2, and
 		// the rest (below 24, 31, 32) by 3. Example: a base of 50 for type 26 becomes 400. Below
@@ -181,7 +181,7 @@ public class BossController : MonoBehaviour
 		}
 		// GameManager.stage must be a valid index into HesoHealth and typeOfBoss a valid index
 		// into both enemy tables, or this throws.
-		HealthMaxBoss = (float)GameManager.healthEnemy[typeOfBoss] * (float)GameManager.HesoHealth[(int)GameManager.stage];
+		HealthMaxBoss = (float)GameManager.healthEnemy[typeOfBoss] * GameManager.HesoHealth[(int)GameManager.stage];
 		currentHealthBoss = HealthMaxBoss;
 	}
 
@@ -612,7 +612,7 @@ public class BossController : MonoBehaviour
 					}
 					else
 					{
-						GameObject effect = (GameObject)UnityEngine.Object.Instantiate(eff2Boss2, _target.transform.position + new Vector3(0f, 1.2f, 0f), Quaternion.identity);
+						GameObject effect = UnityEngine.Object.Instantiate(eff2Boss2, _target.transform.position + new Vector3(0f, 1.2f, 0f), Quaternion.identity);
 						// Effects and projectiles are mirrored with a -1 x scale when the boss is
 						// on the right of the target, and elsewhere when firing to the right. The
 						// side decides the offset sign as well.
@@ -625,14 +625,14 @@ public class BossController : MonoBehaviour
 			{
 				if (base.transform.position.x < _target.transform.position.x)
 				{
-					GameObject bulletRight = (GameObject)UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(0.5f, 1.2f, 0f), Quaternion.identity);
+					GameObject bulletRight = UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(0.5f, 1.2f, 0f), Quaternion.identity);
 					bulletRight.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 600f);
 					bulletRight.GetComponent<ProjectileController>().damage = damageBoss;
 					// targetShoot records the boss as the source of the projectile.
 					bulletRight.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 					return;
 				}
-				GameObject bulletLeft = (GameObject)UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(-0.5f, 1.2f, 0f), Quaternion.identity);
+				GameObject bulletLeft = UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(-0.5f, 1.2f, 0f), Quaternion.identity);
 				bulletLeft.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 600f);
 				bulletLeft.GetComponent<ProjectileController>().damage = damageBoss;
 				bulletLeft.GetComponent<ProjectileController>().targetShoot = base.gameObject;
@@ -641,7 +641,7 @@ public class BossController : MonoBehaviour
 			{
 				if (base.transform.position.x < _target.transform.position.x)
 				{
-					GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(bulletBoss7, base.transform.position + new Vector3(3f, 0f, 0f), Quaternion.identity);
+					GameObject bullet = UnityEngine.Object.Instantiate(bulletBoss7, base.transform.position + new Vector3(3f, 0f, 0f), Quaternion.identity);
 					bullet.transform.localScale = new Vector3(-1f, 1f, 1f);
 				}
 				else
@@ -664,7 +664,7 @@ public class BossController : MonoBehaviour
 			{
 				if (base.transform.position.x < _target.transform.position.x)
 				{
-					GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(bulletDragon2, base.transform.position + new Vector3(4.3f, 2f, 0f), Quaternion.identity);
+					GameObject bullet = UnityEngine.Object.Instantiate(bulletDragon2, base.transform.position + new Vector3(4.3f, 2f, 0f), Quaternion.identity);
 					bullet.transform.localScale = new Vector3(-1f, 1f, 1f);
 				}
 				else
@@ -690,7 +690,7 @@ public class BossController : MonoBehaviour
 				}
 				if (base.transform.position.x < _target.transform.position.x)
 				{
-					GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(bulletDragon2, base.transform.position + new Vector3(4.3f, 2f, 0f), Quaternion.identity);
+					GameObject bullet = UnityEngine.Object.Instantiate(bulletDragon2, base.transform.position + new Vector3(4.3f, 2f, 0f), Quaternion.identity);
 					bullet.transform.localScale = new Vector3(-1f, 1f, 1f);
 				}
 				else
@@ -729,28 +729,28 @@ public class BossController : MonoBehaviour
 				{
 					if (base.transform.position.x < _target.transform.position.x)
 					{
-						GameObject skill = (GameObject)UnityEngine.Object.Instantiate(skillWitch, base.transform.position + new Vector3(0.6f, 1.2f, 0f), Quaternion.identity);
+						GameObject skill = UnityEngine.Object.Instantiate(skillWitch, base.transform.position + new Vector3(0.6f, 1.2f, 0f), Quaternion.identity);
 						skill.transform.localScale = new Vector3(-1f, 1f, 1f);
 						skill.GetComponent<ProjectileController>().damage = damageBoss * 2;
 						skill.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 					}
 					else
 					{
-						GameObject skill = (GameObject)UnityEngine.Object.Instantiate(skillWitch, base.transform.position + new Vector3(-0.6f, 1.2f, 0f), Quaternion.identity);
+						GameObject skill = UnityEngine.Object.Instantiate(skillWitch, base.transform.position + new Vector3(-0.6f, 1.2f, 0f), Quaternion.identity);
 						skill.GetComponent<ProjectileController>().damage = damageBoss * 2;
 						skill.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 					}
 				}
 				else if (base.transform.position.x < _target.transform.position.x)
 				{
-					GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(0.5f, 1.2f, 0f), Quaternion.identity);
+					GameObject bullet = UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(0.5f, 1.2f, 0f), Quaternion.identity);
 					bullet.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 600f);
 					bullet.GetComponent<ProjectileController>().damage = damageBoss * 2;
 					bullet.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 				}
 				else
 				{
-					GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(-0.5f, 1.2f, 0f), Quaternion.identity);
+					GameObject bullet = UnityEngine.Object.Instantiate(bulletWitch1, base.transform.position + new Vector3(-0.5f, 1.2f, 0f), Quaternion.identity);
 					bullet.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 600f);
 					bullet.GetComponent<ProjectileController>().damage = damageBoss * 2;
 					bullet.GetComponent<ProjectileController>().targetShoot = base.gameObject;
@@ -761,13 +761,13 @@ public class BossController : MonoBehaviour
 				if (state.ToString() == "attack2")
 				{
 					// Spawns at the target's x on the ground line, not at the boss.
-					GameObject skill = (GameObject)UnityEngine.Object.Instantiate(skillBoss7, new Vector3(_target.transform.position.x, -2.05f, 0f), Quaternion.identity);
+					GameObject skill = UnityEngine.Object.Instantiate(skillBoss7, new Vector3(_target.transform.position.x, -2.05f, 0f), Quaternion.identity);
 					skill.GetComponent<ProjectileController>().damage = damageBoss * 2;
 					skill.GetComponent<ProjectileController>().targetShoot = base.gameObject;
 				}
 				else if (base.transform.position.x < _target.transform.position.x)
 				{
-					GameObject skill = (GameObject)UnityEngine.Object.Instantiate(skillBoss72, base.transform.position + new Vector3(3f, 0f, 0f), Quaternion.identity);
+					GameObject skill = UnityEngine.Object.Instantiate(skillBoss72, base.transform.position + new Vector3(3f, 0f, 0f), Quaternion.identity);
 					skill.transform.localScale = new Vector3(-1f, 1f, 1f);
 					skill.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 200f);
 					skill.GetComponent<ProjectileController>().damage = damageBoss * 2;
@@ -775,7 +775,7 @@ public class BossController : MonoBehaviour
 				}
 				else
 				{
-					GameObject skill = (GameObject)UnityEngine.Object.Instantiate(skillBoss72, base.transform.position + new Vector3(-3f, 0f, 0f), Quaternion.identity);
+					GameObject skill = UnityEngine.Object.Instantiate(skillBoss72, base.transform.position + new Vector3(-3f, 0f, 0f), Quaternion.identity);
 					skill.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 200f);
 					skill.GetComponent<ProjectileController>().damage = damageBoss * 2;
 					skill.GetComponent<ProjectileController>().targetShoot = base.gameObject;
@@ -805,7 +805,7 @@ public class BossController : MonoBehaviour
 				{
 					if (base.transform.position.x < _target.transform.position.x)
 					{
-						GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(bulletBoss9, base.transform.position + new Vector3(0.6f, 1.2f, 0f), Quaternion.identity);
+						GameObject bullet = UnityEngine.Object.Instantiate(bulletBoss9, base.transform.position + new Vector3(0.6f, 1.2f, 0f), Quaternion.identity);
 						bullet.transform.localScale = new Vector3(-1f, 1f, 1f);
 						bullet.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 600f);
 						bullet.GetComponent<ProjectileController>().damage = damageBoss * 4;
@@ -813,7 +813,7 @@ public class BossController : MonoBehaviour
 					}
 					else
 					{
-						GameObject bullet = (GameObject)UnityEngine.Object.Instantiate(bulletBoss9, base.transform.position + new Vector3(-0.6f, 1.2f, 0f), Quaternion.identity);
+						GameObject bullet = UnityEngine.Object.Instantiate(bulletBoss9, base.transform.position + new Vector3(-0.6f, 1.2f, 0f), Quaternion.identity);
 						bullet.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 600f);
 						bullet.GetComponent<ProjectileController>().damage = damageBoss * 4;
 						bullet.GetComponent<ProjectileController>().targetShoot = base.gameObject;
@@ -953,10 +953,10 @@ public class BossController : MonoBehaviour
 			{
 				AudioController.Instance.SoundBlood();
 				_target.GetComponent<PlayerController>().InstanceCombo();
-				GameObject bloodSplash = (GameObject)UnityEngine.Object.Instantiate(blood, base.transform.position + new Vector3(0f, 1.2f, 0f), blood.transform.rotation);
+				GameObject bloodSplash = UnityEngine.Object.Instantiate(blood, base.transform.position + new Vector3(0f, 1.2f, 0f), blood.transform.rotation);
 				UnityEngine.Object.Destroy(bloodSplash, 0.8f);
 			}
-			GameObject damageNumber = (GameObject)UnityEngine.Object.Instantiate(systemBlood, base.transform.position + new Vector3(0f, 2.5f, 0f), Quaternion.identity);
+			GameObject damageNumber = UnityEngine.Object.Instantiate(systemBlood, base.transform.position + new Vector3(0f, 2.5f, 0f), Quaternion.identity);
 			damageNumber.GetComponent<TextmeshBlood>().Blood = -currentDmg;
 		}
 		// The isdeath guard makes the kill counters, drops and EnemyKilled run only once, even if
@@ -1086,7 +1086,7 @@ public class BossController : MonoBehaviour
 		Vector3 posInstance = base.transform.position + new Vector3(0f, 0.5f, 0f);
 		for (int i = 0; i < 20; i++)
 		{
-			GameObject co = (GameObject)UnityEngine.Object.Instantiate(coin, posInstance, Quaternion.identity);
+			GameObject co = UnityEngine.Object.Instantiate(coin, posInstance, Quaternion.identity);
 			co.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(-0.4f, 0.4f), UnityEngine.Random.Range(1.5f, 2f)) * 380f);
 			// The wait is shorter than a frame, so coins come out about one per frame instead of
 			// all in one burst.
@@ -1098,7 +1098,7 @@ public class BossController : MonoBehaviour
 	{
 		for (int i = 0; i < 2; i++)
 		{
-			GameObject item = (GameObject)UnityEngine.Object.Instantiate(ItemDrop, base.transform.position + new Vector3(0f, 0.8f, 0f), Quaternion.identity);
+			GameObject item = UnityEngine.Object.Instantiate(ItemDrop, base.transform.position + new Vector3(0f, 0.8f, 0f), Quaternion.identity);
 			int type = UnityEngine.Random.Range(0, 5);
 			item.GetComponent<ItemDropController>().typesItemDrop = type;
 			item.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(-0.7f, 0.7f), UnityEngine.Random.Range(1.5f, 2f)) * 450f);
@@ -1110,7 +1110,7 @@ public class BossController : MonoBehaviour
 	{
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject item = (GameObject)UnityEngine.Object.Instantiate(ItemDrop, base.transform.position + new Vector3(0f, 0.8f, 0f), Quaternion.identity);
+			GameObject item = UnityEngine.Object.Instantiate(ItemDrop, base.transform.position + new Vector3(0f, 0.8f, 0f), Quaternion.identity);
 			int type = UnityEngine.Random.Range(0, 5);
 			item.GetComponent<ItemDropController>().typesItemDrop = type;
 			item.GetComponent<Rigidbody2D>().AddForce(new Vector2(UnityEngine.Random.Range(-0.7f, 0.7f), UnityEngine.Random.Range(1.5f, 2f)) * 450f);
@@ -1120,7 +1120,7 @@ public class BossController : MonoBehaviour
 
 	private void InstanceJewels()
 	{
-		GameObject jewel = (GameObject)UnityEngine.Object.Instantiate(Jewels, base.transform.position + new Vector3(0f, 0.8f, 0f), Quaternion.identity);
+		GameObject jewel = UnityEngine.Object.Instantiate(Jewels, base.transform.position + new Vector3(0f, 0.8f, 0f), Quaternion.identity);
 		// Jewel types come from 0..3 and item types from 0..4, because the upper bound is
 		// exclusive.
 		int typeOfItem = UnityEngine.Random.Range(0, 4);
