@@ -520,12 +520,12 @@ public class ShopController : MonoBehaviour
     /// </summary>
     private void Update()
     {
-        bool flag = false;
+        bool hasReward = false;
         for (int i = 0; i < 9; i++)
         {
             if (GameManager.receive[i] < 5 && GameManager.MaxClip[i] >= this.maxOfMax[i][GameManager.receive[i]])
             {
-                flag = true;
+                hasReward = true;
                 break;
             }
         }
@@ -533,11 +533,11 @@ public class ShopController : MonoBehaviour
         {
             if (GameManager.receiveDaily[j] == 0 && GameManager.MaxClipDaily[j] >= this.maxOfMaxDaily[j])
             {
-                flag = true;
+                hasReward = true;
                 break;
             }
         }
-        if (flag == true)
+        if (hasReward == true)
         {
             this.pointRed.SetActive(true);
         }
