@@ -557,9 +557,7 @@ public class ShopController : MonoBehaviour
             }
         }
         this.texhMeshCoin.text = GameManager.totalCoin.ToString();
-        this.texhMeshCoin.ToString();
         this.texhMeshGem.text = GameManager.totalGem.ToString();
-        this.texhMeshGem.ToString();
     }
     private void OnclickPet()
     {
