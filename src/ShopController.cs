@@ -834,9 +834,9 @@ public class ShopController : MonoBehaviour
         IncreasearmorPlayer = IncreasearmorPlayer + currentarmorPlayer * percentArmor / 100;
         GameManager.HpPlayer = currenthpPlayer + IncreasehpPlayer;
         GameManager.HpPlayerNoPet = currenthpPlayer + _IncreasehpPlayerNoPet;
-        GameManager.DamagePlayer = (int)(currentattackPlayer + IncreaseattackPlayer);
-        GameManager.DamagePlayerNoPet = (int)(currentattackPlayer + _IncreaseattackPlayerNoPet);
-        GameManager.ArmorPlayer = (int)(currentarmorPlayer + IncreasearmorPlayer);
+        GameManager.DamagePlayer = currentattackPlayer + IncreaseattackPlayer;
+        GameManager.DamagePlayerNoPet = currentattackPlayer + _IncreaseattackPlayerNoPet;
+        GameManager.ArmorPlayer = currentarmorPlayer + IncreasearmorPlayer;
         GameManager.CritPlayer = critPlayer + percentCrit;
         GameManager.BonusCoinDrop = percentcoinDrop;
         GameManager.BonusExp = percentEXP;
