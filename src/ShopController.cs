@@ -521,7 +521,7 @@ public class ShopController : MonoBehaviour
     private void Update()
     {
         bool hasReward = false;
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < this.maxOfMax.Length; i++)
         {
             if (GameManager.receive[i] < 5 && GameManager.MaxClip[i] >= this.maxOfMax[i][GameManager.receive[i]])
             {
@@ -529,7 +529,7 @@ public class ShopController : MonoBehaviour
                 break;
             }
         }
-        for (int j = 0; j < 8; j++)
+        for (int j = 0; j < this.maxOfMaxDaily.Length; j++)
         {
             if (GameManager.receiveDaily[j] == 0 && GameManager.MaxClipDaily[j] >= this.maxOfMaxDaily[j])
             {
@@ -726,7 +726,7 @@ public class ShopController : MonoBehaviour
                 ItemJewel[0] = itemAll.Information.jewel1;
                 ItemJewel[1] = itemAll.Information.jewel2;
                 ItemJewel[2] = itemAll.Information.jewel3;
-                for (int j = 0; j < 3; j++)
+                for (int j = 0; j < ItemJewel.Length; j++)
                 {
                     if (ItemJewel[j] != 0)
                     {
@@ -778,7 +778,7 @@ public class ShopController : MonoBehaviour
             }
 
         }
-        for (int i = 0; i < 17; i++)
+        for (int i = 0; i < dem.Length; i++)
         {
             if (i == GameManager.wear[1])
             {
@@ -799,7 +799,7 @@ public class ShopController : MonoBehaviour
 
         }
         SystemBagController._isFull = false;
-        for (int i = 0; i < 17; i++)
+        for (int i = 0; i < dem.Length; i++)
         {
             if (dem[i] > 3)
             {
@@ -897,7 +897,7 @@ public class ShopController : MonoBehaviour
     }
     private void Tinh()
     {
-        for (int i = 0; i < 17; i++)
+        for (int i = 0; i < dem.Length; i++)
         {
             switch (i)
             {
