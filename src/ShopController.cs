@@ -1181,9 +1181,9 @@ public class ShopController : MonoBehaviour
             }
         }
     }
-    public void Movetutorial(int a)
+    public void Movetutorial(int target)
     {
-        switch (a)
+        switch (target)
         {
             case 0:
                 this._tuto.transform.DOMove(new Vector3(this.Equip.transform.position.x, this.Equip.transform.position.y, 0f), 0.5f, false).SetEase(Ease.Linear);
