@@ -98,8 +98,8 @@ public class SystemPVP : MonoBehaviour
                 {
                     Destroy(Loading);
                 }
-                GameObject _obj = Instantiate(Resources.Load("UI/NamePVP") , Vector3.zero, Quaternion.identity) as GameObject;
-                _obj.GetComponent<EnterNamePVP>().gameObj = gameObject;
+                GameObject nameDialog = Instantiate(Resources.Load("UI/NamePVP") , Vector3.zero, Quaternion.identity) as GameObject;
+                nameDialog.GetComponent<EnterNamePVP>().gameObj = gameObject;
             }
             else
             {
@@ -207,8 +207,8 @@ public class SystemPVP : MonoBehaviour
     }
     void Notifice(int typeNoti)
     {
-        GameObject obj = (GameObject)Instantiate(Resources.Load("UI/Notifice"), new Vector3(0, 1, -2), Quaternion.identity);
-        obj.GetComponent<NotificeController>().type = typeNoti;
+        GameObject notice = (GameObject)Instantiate(Resources.Load("UI/Notifice"), new Vector3(0, 1, -2), Quaternion.identity);
+        notice.GetComponent<NotificeController>().type = typeNoti;
     }
     IEnumerator GetLocalTime()
     {

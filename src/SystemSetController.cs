@@ -53,8 +53,8 @@ public class SystemSetController : MonoBehaviour {
         }
         else
         {
-            GameObject obj = (GameObject)Instantiate(Notifice, new Vector3(0, 1.8f, -2), Quaternion.identity);
-            GameManager.ListNoti.Add(obj);
+            GameObject notice = (GameObject)Instantiate(Notifice, new Vector3(0, 1.8f, -2), Quaternion.identity);
+            GameManager.ListNoti.Add(notice);
             for (int i = 0; i < GameManager.ListNoti.Count; i++)
             {
                 GameManager.ListNoti[i].transform.DOMoveY((1.8f + (0.4f * (GameManager.ListNoti.Count - (i + 1)))), 0.1f, false).SetEase(Ease.Linear);
