@@ -97,18 +97,18 @@ public class ItemBonus : MonoBehaviour {
 		int typejewel3 = Random.Range (0, 2);
 		itemGet = DataController.GetInfoItemBytype (typesItemDrop, levelItem, numbercolor);
 
-		int number;
+		int numberSpecial;
 		// Special 7 can only be rolled on weapons.
 		if (typesItemDrop == 0) {
-			number = Random.Range (0, 8);
+			numberSpecial = Random.Range (0, 8);
 		} else {
-			number = Random.Range (0, 7);
+			numberSpecial = Random.Range (0, 7);
 		}
-		itemGet.Information.numberSpecial = number;
+		itemGet.Information.numberSpecial = numberSpecial;
 		// The upper bound is again excluded: case 4 gives 20 to 25 percent, case 6 gives 10 to 20,
 		// and case 7 gives 1 to 4. Every value from 0 to 7 sets randomPercent, so no earlier roll
 		// carries over.
-		switch (number) {
+		switch (numberSpecial) {
 		case 0:
 			randomPercent = Random.Range (3, 9);
 			break;
