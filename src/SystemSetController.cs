@@ -53,7 +53,7 @@ public class SystemSetController : MonoBehaviour {
         }
         else
         {
-            GameObject notice = (GameObject)Instantiate(Notifice, new Vector3(0, 1.8f, -2), Quaternion.identity);
+            GameObject notice = Instantiate(Notifice, new Vector3(0, 1.8f, -2), Quaternion.identity);
             GameManager.ListNoti.Add(notice);
             for (int i = 0; i < GameManager.ListNoti.Count; i++)
             {

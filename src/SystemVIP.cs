@@ -186,7 +186,7 @@ public class SystemVIP : MonoBehaviour {
     private void shownotifice()
     {
         AudioController.Instance.SoundError();
-        GameObject noti = (GameObject)Instantiate(Notifice, new Vector3(0, 1.8f, -2), Quaternion.identity);
+        GameObject noti = Instantiate(Notifice, new Vector3(0, 1.8f, -2), Quaternion.identity);
         GameManager.ListNoti.Add(noti);
         for (int i = 0; i < GameManager.ListNoti.Count; i++)
         {
