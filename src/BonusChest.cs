@@ -27,12 +27,12 @@ public class BonusChest : MonoBehaviour {
             GameObject prize;
             if (Random.Range(0, 5) == 0)
             {
-                prize = (GameObject)Instantiate(jewelBonus, pos, Quaternion.identity);
+                prize = Instantiate(jewelBonus, pos, Quaternion.identity);
                 prize.GetComponent<JewelBonus>().typeOfItem = Random.Range(0, 4);
             }
             else
             {
-                prize = (GameObject)Instantiate(itemBonus, pos, Quaternion.identity);
+                prize = Instantiate(itemBonus, pos, Quaternion.identity);
                 prize.GetComponent<ItemBonus>().typesItemDrop = Random.Range(0, 5);
                 prize.GetComponent<ItemBonus>().levelItem = idChest + Random.Range(0, 2);
                 prize.GetComponent<ItemBonus>().numbercolor = Mathf.Min(4, idChest / 2 + Random.Range(0, 3));

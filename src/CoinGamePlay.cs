@@ -18,7 +18,7 @@ public class CoinGamePlay : MonoBehaviour {
 	public void createTextMesh()
 	{
 		// The value label spawns 0.2 above the coin and shows number_coin.
-		var t =Instantiate(tMCoin, this.transform.position + new Vector3(0, 0.2f, 0), Quaternion.identity) as GameObject;
+		var t =Instantiate(tMCoin, this.transform.position + new Vector3(0, 0.2f, 0), Quaternion.identity);
 		t.GetComponent<TextmeshBlood>().Blood = number_coin;
 	}
 }

@@ -278,7 +278,7 @@ public class DialogInfomationItem : MonoBehaviour
         // Increasejewel1 5 with type 1 shows "+5% Damage".
         if (jewel1 != 0)
         {
-            GameObject go1 = (GameObject)Instantiate(jewel, boxJewels[0].transform.position, Quaternion.identity);
+            GameObject go1 = Instantiate(jewel, boxJewels[0].transform.position, Quaternion.identity);
             go1.GetComponent<tk2dSprite>().SetSprite(GameManager.nameJewel[typejewel1][0]);
             go1.transform.parent = boxJewels[0].transform;
 
@@ -301,7 +301,7 @@ public class DialogInfomationItem : MonoBehaviour
 
         if (jewel2 != 0)
         {
-            GameObject go2 = (GameObject)Instantiate(jewel, boxJewels[1].transform.position, Quaternion.identity);
+            GameObject go2 = Instantiate(jewel, boxJewels[1].transform.position, Quaternion.identity);
             go2.GetComponent<tk2dSprite>().SetSprite(GameManager.nameJewel[typejewel2][0]);
             go2.transform.parent = boxJewels[1].transform;
 
@@ -323,7 +323,7 @@ public class DialogInfomationItem : MonoBehaviour
 
         if (jewel3 != 0)
         {
-            GameObject go3 = (GameObject)Instantiate(jewel, boxJewels[2].transform.position, Quaternion.identity);
+            GameObject go3 = Instantiate(jewel, boxJewels[2].transform.position, Quaternion.identity);
             go3.GetComponent<tk2dSprite>().SetSprite(GameManager.nameJewel[typejewel3][0]);
             go3.transform.parent = boxJewels[2].transform;
             JewelText[2].SetActive(true);
@@ -731,7 +731,7 @@ public class DialogInfomationItem : MonoBehaviour
         OnTap();
      } else {
             AudioController.Instance.SoundError();
-            GameObject notice = (GameObject)Instantiate(Notifice, new Vector3(0, 1.8f, -2), Quaternion.identity);
+            GameObject notice = Instantiate(Notifice, new Vector3(0, 1.8f, -2), Quaternion.identity);
             GameManager.ListNoti.Add(notice);
             // Restacks all notices: the newest sits at y 1.8 and older ones move up 0.4 each.
             // Example: three notices go to 2.6, 2.2 and 1.8.

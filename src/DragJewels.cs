@@ -66,7 +66,7 @@ public class DragJewels : MonoBehaviour {
             GameManager.levelJoinJewel[box] = levelJewel;
             GameManager.IdJewelss[box] = IDjewel;
             // In the box the gem shows as the screen's gem icon, whose tap offers to take it out (click 2).
-            GameObject icon = (GameObject)Instantiate(sysUP.jewel, target.transform.position, Quaternion.identity);
+            GameObject icon = Instantiate(sysUP.jewel, target.transform.position, Quaternion.identity);
             icon.GetComponent<JewelEquiped>().SetData(IDjewel);
             icon.GetComponent<JewelEquiped>().IndexPos = box;
             icon.GetComponent<tk2dUIItem>().SendMessageOnClickMethodName = "OnclickJewelJoin";

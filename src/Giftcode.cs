@@ -62,7 +62,7 @@ public class Giftcode : MonoBehaviour {
 				if (GameManager.BonusGiftcode [indexCode] == -1) {
 
 					if (indexCode < 2 || (indexCode > 8 && indexCode < 11)) {
-						GameObject BonusGiftcodeController = (GameObject)Instantiate (systemBonusGiftCode, Vector2.zero, Quaternion.identity);
+						GameObject BonusGiftcodeController = Instantiate (systemBonusGiftCode, Vector2.zero, Quaternion.identity);
 						BonusGiftcodeController.GetComponent<BonusGiftCode> ().typeOfBonus = indexCode;
 						GameManager.BonusGiftcode [indexCode] += 1;
 						ReceiveBonus ();
@@ -70,7 +70,7 @@ public class Giftcode : MonoBehaviour {
 						// Single-item codes need countItem below 40, so the bag holds at most 40
 						// after the grant. When full, the code stays unused and can be retried.
 						if (countItem < 40) {
-							GameObject BonusGiftcodeController = (GameObject)Instantiate (systemBonusGiftCode, Vector2.zero, Quaternion.identity);
+							GameObject BonusGiftcodeController = Instantiate (systemBonusGiftCode, Vector2.zero, Quaternion.identity);
 							BonusGiftcodeController.GetComponent<BonusGiftCode> ().typeOfBonus = indexCode;
 							GameManager.BonusGiftcode [indexCode] += 1;
 							ReceiveBonus ();
@@ -78,14 +78,14 @@ public class Giftcode : MonoBehaviour {
 							Instantiate (Notifice, new Vector3 (0, 0.75f, -2f), Quaternion.identity);
 						}
 					} else if (indexCode == 8) {
-						GameObject BonusGiftcodeController = (GameObject)Instantiate (systemBonusGiftCode, Vector2.zero, Quaternion.identity);
+						GameObject BonusGiftcodeController = Instantiate (systemBonusGiftCode, Vector2.zero, Quaternion.identity);
 						BonusGiftcodeController.GetComponent<BonusGiftCode> ().typeOfBonus = indexCode;
 						GameManager.BonusGiftcode [indexCode] += 1;
 						ReceiveBonus ();
 					} else if (indexCode == 4) {
 						// Code 4 adds 2 × 4 = 8 jewels, so counJewel 22 becomes 30 at most.
 						if (counJewel <= 22) {
-							GameObject BonusGiftcodeController = (GameObject)Instantiate (systemBonusGiftCode, Vector2.zero, Quaternion.identity);
+							GameObject BonusGiftcodeController = Instantiate (systemBonusGiftCode, Vector2.zero, Quaternion.identity);
 							BonusGiftcodeController.GetComponent<BonusGiftCode> ().typeOfBonus = indexCode;
 							GameManager.BonusGiftcode [indexCode] += 1;
 							ReceiveBonus ();
@@ -93,7 +93,7 @@ public class Giftcode : MonoBehaviour {
 							Instantiate (Notifice, new Vector3 (0, 0.75f, -2f), Quaternion.identity);
 						}
 					} else if (indexCode == 20) {
-						GameObject BonusGiftcodeController = (GameObject)Instantiate (systemBonusGiftCode, Vector2.zero, Quaternion.identity);
+						GameObject BonusGiftcodeController = Instantiate (systemBonusGiftCode, Vector2.zero, Quaternion.identity);
 						BonusGiftcodeController.GetComponent<BonusGiftCode> ().typeOfBonus = indexCode;
 						GameManager.BonusGiftcode [indexCode] += 1;
 						ReceiveBonus ();
@@ -101,7 +101,7 @@ public class Giftcode : MonoBehaviour {
 						// These codes add five items each (one of type 0 plus types 1 to 4), so 34
 						// + 5 still stays under 41.
 						if (countItem < 35) {
-							GameObject BonusGiftcodeController = (GameObject)Instantiate (systemBonusGiftCode, Vector2.zero, Quaternion.identity);
+							GameObject BonusGiftcodeController = Instantiate (systemBonusGiftCode, Vector2.zero, Quaternion.identity);
 							BonusGiftcodeController.GetComponent<BonusGiftCode> ().typeOfBonus = indexCode;
 							GameManager.BonusGiftcode [indexCode] += 1;
 							ReceiveBonus ();
@@ -115,19 +115,19 @@ public class Giftcode : MonoBehaviour {
 						ReceiveBonus ();
 					}
 				} else {
-					GameObject newNoti = (GameObject)Instantiate (Notifice, new Vector3 (0, 0.75f, -2f), Quaternion.identity);
+					GameObject newNoti = Instantiate (Notifice, new Vector3 (0, 0.75f, -2f), Quaternion.identity);
 					newNoti.GetComponent<NotificeController> ().type = 3;
 				}
 
 			} else {
-				GameObject newNoti = (GameObject)Instantiate (Notifice, new Vector3 (0, 0.75f, -2f), Quaternion.identity);
+				GameObject newNoti = Instantiate (Notifice, new Vector3 (0, 0.75f, -2f), Quaternion.identity);
 				newNoti.GetComponent<NotificeController> ().type = 4;
 			}
 			textIP.Text = string.Empty;
 			texhMeshCode.text = string.Empty;
 			texhMeshCode.Commit ();
 		} else {
-			GameObject newNoti = (GameObject)Instantiate (Notifice, new Vector3 (0, 0.75f, -2f), Quaternion.identity);
+			GameObject newNoti = Instantiate (Notifice, new Vector3 (0, 0.75f, -2f), Quaternion.identity);
 			newNoti.GetComponent<NotificeController> ().type = 5;
 		}
 

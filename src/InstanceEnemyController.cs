@@ -22,7 +22,7 @@ public class InstanceEnemyController : MonoBehaviour
 		GameManager.isWin = false;
 		GameManager.AllEnemy.Clear();
 		// Plain rule: the boss types come round in turn, one a stage.
-		GameObject boss = (GameObject)Instantiate(Boss[(int)GameManager.stage % Boss.Length]);
+		GameObject boss = Instantiate(Boss[(int)GameManager.stage % Boss.Length]);
 		boss.GetComponent<BossController>().EnemyKilled += OnEnemyKilled;
 		GameManager.AllEnemy.Add(boss);
 	}

@@ -45,7 +45,7 @@ public class PlayerController : MonoBehaviour
 		// Plain rule: armor takes its share as damage * 100 / (100 + armor), at least 1.
 		int currentDamage = Mathf.Max(1, damage * 100 / (100 + (int)GameManager.ArmorPlayer));
 		HealthPlayer = Mathf.Max(0f, HealthPlayer - currentDamage);
-		GameObject obj = (GameObject)Instantiate(systemBlood, transform.position + new Vector3(0f, 2.5f, 0f), Quaternion.identity);
+		GameObject obj = Instantiate(systemBlood, transform.position + new Vector3(0f, 2.5f, 0f), Quaternion.identity);
 		obj.GetComponent<TextmeshBlood>().Blood = -currentDamage;
 		if ((int)GameManager.BonusReturnDame > 0 && enemy != null && enemy.GetComponent<BossController>() != null)
 		{

@@ -29,14 +29,14 @@ public class SystemChestController : MonoBehaviour {
             if (countItem < 40)
             {
                 GameManager.totalGem -= priceOneChest[index];
-                GameObject Open = (GameObject)Object.Instantiate(Bonus, new Vector3(0, 0, -1), Quaternion.identity);
+                GameObject Open = Object.Instantiate(Bonus, new Vector3(0, 0, -1), Quaternion.identity);
                 Open.GetComponent<BonusChest>().numberItem = 1;
                 Open.GetComponent<BonusChest>().idChest = index;
             }
             else
             {
                 AudioController.Instance.SoundError();
-                GameObject noti = (GameObject)Object.Instantiate(Notifice, new Vector3(0, 1.8f, -2), Quaternion.identity);
+                GameObject noti = Object.Instantiate(Notifice, new Vector3(0, 1.8f, -2), Quaternion.identity);
                 GameManager.ListNoti.Add(noti);
                 for (int i = 0; i < GameManager.ListNoti.Count; i++)
                 {
@@ -63,13 +63,13 @@ public class SystemChestController : MonoBehaviour {
             if (countItem <= 30)
             {
                 GameManager.totalGem -= priceTenChest[index];
-                GameObject Open = (GameObject)Object.Instantiate(Bonus, new Vector3(0, 0, -1), Quaternion.identity);
+                GameObject Open = Object.Instantiate(Bonus, new Vector3(0, 0, -1), Quaternion.identity);
                 Open.GetComponent<BonusChest>().numberItem = 10;
                 Open.GetComponent<BonusChest>().idChest = index;
             }
             else
             {
-                GameObject noti = (GameObject)Object.Instantiate(Notifice, new Vector3(0, 1.8f, -2), Quaternion.identity);
+                GameObject noti = Object.Instantiate(Notifice, new Vector3(0, 1.8f, -2), Quaternion.identity);
                 GameManager.ListNoti.Add(noti);
                 for (int i = 0; i < GameManager.ListNoti.Count; i++)
                 {

@@ -92,7 +92,7 @@ public class SystemUpgradeController : MonoBehaviour {
             // free box, so BoxItemRight needs at least as many boxes as there are such items.
             if (DataController.ItemBags[i].isUse == 1 && DataController.ItemBags[i].typeOfItem != 5)
             {
-                GameObject itemUP = (GameObject)Instantiate(ItemUpgrade, BoxItemRight[count].transform.position, Quaternion.identity);
+                GameObject itemUP = Instantiate(ItemUpgrade, BoxItemRight[count].transform.position, Quaternion.identity);
                 itemUP.transform.parent = BoxItemRight[count].transform;
                 itemUP.GetComponent<ItemUpgradeAndCraft>().SetData(DataController.ItemBags[i].ItemID);
                 // Scale is set after parenting because assigning transform.parent keeps the world
@@ -218,7 +218,7 @@ public class SystemUpgradeController : MonoBehaviour {
             if (_t.IsPlaying())
                 _t.Complete();
         }
-        items = (GameObject)Instantiate(ItemNotUpgrade, IconItem.transform.position, Quaternion.identity);
+        items = Instantiate(ItemNotUpgrade, IconItem.transform.position, Quaternion.identity);
         _t = items.transform.DOMove(BoxItem.transform.position, 0.5f).SetEase(Ease.Linear).OnComplete(FinishMove);
         items.GetComponent<ItemUpgradeAndCraft>().SetData(id);
         GameManager.idItem = id;
@@ -298,7 +298,7 @@ public class SystemUpgradeController : MonoBehaviour {
             // A gem id of 0 means the slot is empty.
             if (its.Information.jewel1 != 0)
             {
-                GameObject jewels = (GameObject)Instantiate(jewel, boxJewels[0].transform.position, Quaternion.identity);
+                GameObject jewels = Instantiate(jewel, boxJewels[0].transform.position, Quaternion.identity);
                 jewels.GetComponent<JewelEquiped>().SetData(its.Information.jewel1);
                 jewels.GetComponent<JewelEquiped>().IndexPos = 0;
                 jewels.transform.parent = boxJewels[0].transform;
@@ -312,7 +312,7 @@ public class SystemUpgradeController : MonoBehaviour {
 
             if (its.Information.jewel2 != 0)
             {
-                GameObject jewels = (GameObject)Instantiate(jewel, boxJewels[1].transform.position, Quaternion.identity);
+                GameObject jewels = Instantiate(jewel, boxJewels[1].transform.position, Quaternion.identity);
                 jewels.GetComponent<JewelEquiped>().SetData(its.Information.jewel2);
                 jewels.GetComponent<JewelEquiped>().IndexPos = 1;
                 jewels.transform.parent = boxJewels[1].transform;
@@ -326,7 +326,7 @@ public class SystemUpgradeController : MonoBehaviour {
 
             if (its.Information.jewel3 != 0)
             {
-                GameObject jewels = (GameObject)Instantiate(jewel, boxJewels[2].transform.position, Quaternion.identity);
+                GameObject jewels = Instantiate(jewel, boxJewels[2].transform.position, Quaternion.identity);
                 jewels.GetComponent<JewelEquiped>().SetData(its.Information.jewel3);
                 jewels.GetComponent<JewelEquiped>().IndexPos = 2;
                 jewels.transform.parent = boxJewels[2].transform;
@@ -422,7 +422,7 @@ public class SystemUpgradeController : MonoBehaviour {
 
     private void InstanceNotifice() {
         AudioController.Instance.SoundCraftSuccess();
-        GameObject noti = (GameObject)Instantiate(Notifice, new Vector3(0, 0, -2), Quaternion.identity);
+        GameObject noti = Instantiate(Notifice, new Vector3(0, 0, -2), Quaternion.identity);
         noti.GetComponent<NotificeController>().type = 1;
         for (int i = 0; i < 3; i++) {
             GameManager.IndexposCraft[i] = -1;
@@ -496,7 +496,7 @@ public class SystemUpgradeController : MonoBehaviour {
             }
             else
             {
-                GameObject noti = (GameObject)Instantiate(Notifice, new Vector3(0, 0, -2), Quaternion.identity);
+                GameObject noti = Instantiate(Notifice, new Vector3(0, 0, -2), Quaternion.identity);
                 if (GameManager.typeJoinJewel[0] != GameManager.typeJoinJewel[1] || GameManager.levelJoinJewel[0] != GameManager.levelJoinJewel[1])
                 {
                     noti.GetComponent<NotificeController>().type = 10;
@@ -625,7 +625,7 @@ public class SystemUpgradeController : MonoBehaviour {
         DataController.JewelBags.Remove(Jewels0);
         DataController.JewelBags.Remove(Jewels1);
 
-        GameObject jewels = (GameObject)Instantiate(jewel, BoxItem.transform.position, Quaternion.identity);
+        GameObject jewels = Instantiate(jewel, BoxItem.transform.position, Quaternion.identity);
         jewels.GetComponent<tk2dSprite>().SetSprite(GameManager.nameJewel[GameManager.typeJoinJewel[0]][GameManager.levelJoinJewel[0]]);
         jewels.transform.parent = BoxItem.transform;
         
@@ -708,7 +708,7 @@ public class SystemUpgradeController : MonoBehaviour {
     /// </summary>
     private void InstanceEff()
     {
-        GameObject _effectJewel = Instantiate(_eff) as GameObject;
+        GameObject _effectJewel = Instantiate(_eff);
         _effectJewel.transform.parent = _craftTransform;
         _effectJewel.transform.localScale = new Vector3(1f, 1f, 1f);
         _effectJewel.transform.localPosition = Vector3.zero;
