@@ -47,9 +47,3 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public override int GetHashCode() { return ((float)this).GetHashCode(); }
     }
 }
-
-// Named only in a using line; a namespace reaches another assembly only through a type in it.
-namespace CodeStage.AntiCheat.EasyRead
-{
-    static class NamespaceHolder { }
-}
