@@ -513,7 +513,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
                         }
                         else
                         {
-                            GameObject g = (GameObject) Instantiate(eff2Boss2,
+                            GameObject g = Instantiate(eff2Boss2,
                                 _target.transform.position + new Vector3(0f, 1.2f, 0f),
                                 Quaternion.identity);
                             g.transform.localScale = new Vector3(-1, 1, 1);
@@ -526,7 +526,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
                 {
                     if (transform.position.x < _target.transform.position.x)
                     {
-                        GameObject bullet = (GameObject) Instantiate(bulletWitch1,
+                        GameObject bullet = Instantiate(bulletWitch1,
                             transform.position + new Vector3(0.5f, 1.2f, 0f), Quaternion.identity);
                         bullet.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 600f);
                         bullet.GetComponent<ProjectileController>().damage = damageBoss;
@@ -534,7 +534,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
                     }
                     else
                     {
-                        GameObject bullet = (GameObject) Instantiate(bulletWitch1,
+                        GameObject bullet = Instantiate(bulletWitch1,
                             transform.position + new Vector3(-0.5f, 1.2f, 0f),
                             Quaternion.identity);
                         bullet.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 600f);
@@ -546,7 +546,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
                 {
                     if (transform.position.x < _target.transform.position.x)
                     {
-                        GameObject bullet = (GameObject) Instantiate(bulletBoss7,
+                        GameObject bullet = Instantiate(bulletBoss7,
                             transform.position + new Vector3(3f, 0f, 0f), Quaternion.identity);
                         bullet.transform.localScale = new Vector3(-1f, 1f, 1f);
                     }
@@ -572,7 +572,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
                 {
                     if (transform.position.x < _target.transform.position.x)
                     {
-                        GameObject bullet = (GameObject) Instantiate(bulletDragon2,
+                        GameObject bullet = Instantiate(bulletDragon2,
                             transform.position + new Vector3(4.3f, 2f, 0f),
                             Quaternion.identity);
                         bullet.transform.localScale = new Vector3(-1f, 1f, 1f);
@@ -619,7 +619,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
                 {
                     if (transform.position.x < _target.transform.position.x)
                     {
-                        GameObject bullet = (GameObject) Instantiate(skillWitch,
+                        GameObject bullet = Instantiate(skillWitch,
                             transform.position + new Vector3(0.6f, 1.2f, 0f), Quaternion.identity);
                         bullet.transform.localScale = new Vector3(-1f, 1f, 1f);
                         bullet.GetComponent<ProjectileController>().damage = damageBoss * 2;
@@ -627,7 +627,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
                     }
                     else
                     {
-                        GameObject bullet = (GameObject) Instantiate(skillWitch,
+                        GameObject bullet = Instantiate(skillWitch,
                             transform.position + new Vector3(-0.6f, 1.2f, 0f),
                             Quaternion.identity);
                         bullet.GetComponent<ProjectileController>().damage = damageBoss * 2;
@@ -640,7 +640,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
                 {
                     if (transform.position.x < _target.transform.position.x)
                     {
-                        GameObject bullet = (GameObject) Instantiate(bulletWitch1,
+                        GameObject bullet = Instantiate(bulletWitch1,
                             transform.position + new Vector3(0.5f, 1.2f, 0f), Quaternion.identity);
                         bullet.GetComponent<Rigidbody2D>().AddForce(Vector2.right * 600f);
                         bullet.GetComponent<ProjectileController>().damage = damageBoss * 2;
@@ -648,7 +648,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
                     }
                     else
                     {
-                        GameObject bullet = (GameObject) Instantiate(bulletWitch1,
+                        GameObject bullet = Instantiate(bulletWitch1,
                             transform.position + new Vector3(-0.5f, 1.2f, 0f),
                             Quaternion.identity);
                         bullet.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 600f);
@@ -661,7 +661,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
             {
                 if (state.ToString() == "attack2")
                 {
-                    GameObject gb = (GameObject) Instantiate(skillBoss7,
+                    GameObject gb = Instantiate(skillBoss7,
                         new Vector3(_target.transform.position.x, -2.05f, 0f), Quaternion.identity);
                     gb.GetComponent<ProjectileController>().damage = damageBoss * 2;
                     gb.GetComponent<ProjectileController>().targetShoot = gameObject;
@@ -670,7 +670,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
                 {
                     if (transform.position.x < _target.transform.position.x)
                     {
-                        GameObject bullet = (GameObject) Instantiate(skillBoss72,
+                        GameObject bullet = Instantiate(skillBoss72,
                             transform.position + new Vector3(3f, 0f, 0f),
                             Quaternion.identity);
                         bullet.transform.localScale = new Vector3(-1f, 1f, 1f);
@@ -680,7 +680,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
                     }
                     else
                     {
-                        GameObject bullet = (GameObject) Instantiate(skillBoss72,
+                        GameObject bullet = Instantiate(skillBoss72,
                             transform.position + new Vector3(-3f, 0f, 0f),
                             Quaternion.identity);
                         bullet.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 200f);
@@ -713,7 +713,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
                 {
                     if (transform.position.x < _target.transform.position.x)
                     {
-                        GameObject bullet = (GameObject) Instantiate(bulletBoss9,
+                        GameObject bullet = Instantiate(bulletBoss9,
                             transform.position + new Vector3(0.6f, 1.2f, 0f),
                             Quaternion.identity);
                         bullet.transform.localScale = new Vector3(-1f, 1f, 1f);
@@ -723,7 +723,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
                     }
                     else
                     {
-                        GameObject bullet = (GameObject) Instantiate(bulletBoss9,
+                        GameObject bullet = Instantiate(bulletBoss9,
                             transform.position + new Vector3(-0.6f, 1.2f, 0f),
                             Quaternion.identity);
                         bullet.GetComponent<Rigidbody2D>().AddForce(-Vector2.right * 600f);
@@ -823,7 +823,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
             {
                 if (transform.position.x < _target.transform.position.x)
                 {
-                    GameObject bullet = (GameObject) Instantiate(bulletDragon2,
+                    GameObject bullet = Instantiate(bulletDragon2,
                         transform.position + new Vector3(4.3f, 2f, 0f),
                         Quaternion.identity);
                     bullet.transform.localScale = new Vector3(-1f, 1f, 1f);
@@ -878,12 +878,12 @@ public class BossControllerPVP : Photon.MonoBehaviour
             if (wayMove != 0)
             {
                 AudioController.Instance.SoundBlood();
-                GameObject g = (GameObject) Instantiate(blood, transform.position + new Vector3(0f, 1.2f, 0f),
+                GameObject g = Instantiate(blood, transform.position + new Vector3(0f, 1.2f, 0f),
                     blood.transform.rotation);
                 Destroy(g, 0.8f);
             }
 
-            GameObject syB = (GameObject) Instantiate(systemBlood, transform.position + new Vector3(0f, 2.5f, 0f),
+            GameObject syB = Instantiate(systemBlood, transform.position + new Vector3(0f, 2.5f, 0f),
                 Quaternion.identity);
             syB.GetComponent<TextmeshBlood>().Blood = -currentDmg;
         }
@@ -949,7 +949,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
         Vector3 posInstance = transform.position + new Vector3(0f, 0.5f, 0f);
         for (int i = 0; i < 20; i++)
         {
-            GameObject cc = (GameObject) Instantiate(coin, posInstance, Quaternion.identity);
+            GameObject cc = Instantiate(coin, posInstance, Quaternion.identity);
             cc.GetComponent<Rigidbody2D>()
                 .AddForce(new Vector2(UnityEngine.Random.Range(-0.4f, 0.4f), UnityEngine.Random.Range(1.5f, 2f)) * 380f);
             yield return new WaitForSeconds(0.005f);
@@ -961,7 +961,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
     {
         for (int i = 0; i < 2; i++)
         {
-            GameObject item = (GameObject) Instantiate(ItemDrop,
+            GameObject item = Instantiate(ItemDrop,
                 transform.position + new Vector3(0f, 0.8f, 0f), Quaternion.identity);
             int type = UnityEngine.Random.Range(0, 5);
             item.GetComponent<ItemDropController>().typesItemDrop = type;
@@ -976,7 +976,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
     {
         for (int i = 0; i < 4; i++)
         {
-            GameObject item = (GameObject) Instantiate(ItemDrop,
+            GameObject item = Instantiate(ItemDrop,
                 transform.position + new Vector3(0f, 0.8f, 0f), Quaternion.identity);
             int type = UnityEngine.Random.Range(0, 5);
             item.GetComponent<ItemDropController>().typesItemDrop = type;
@@ -990,7 +990,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
 
     void InstanceJewels()
     {
-        GameObject jewel = (GameObject) Instantiate(Jewels,
+        GameObject jewel = Instantiate(Jewels,
             transform.position + new Vector3(0f, 0.8f, 0f), Quaternion.identity);
         int t = UnityEngine.Random.Range(0, 4);
         jewel.GetComponent<JewelDropController>().typeOfItem = t;
