@@ -143,7 +143,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
             distanceAttackNone = 4.0f;
         }
 
-        damageBoss = (int) GameManager.damageEnemy[typeOfBoss];
+        damageBoss = GameManager.damageEnemy[typeOfBoss];
         currentBoss = damageBoss;
         if ((int) GameManager.stage < 200)
         {
@@ -169,8 +169,8 @@ public class BossControllerPVP : Photon.MonoBehaviour
             }
         }
 
-        HealthMaxBoss = (float) GameManager.healthEnemy[typeOfBoss] *
-                        (float) GameManager.HesoHealth[(int) GameManager.stage];
+        HealthMaxBoss = GameManager.healthEnemy[typeOfBoss] *
+                        GameManager.HesoHealth[(int) GameManager.stage];
         currentHealthBoss = HealthMaxBoss;
     }
 
