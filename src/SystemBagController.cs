@@ -121,7 +121,7 @@ public class SystemBagController : MonoBehaviour {
 			// isUse 0 means the item is in the bag; any other value means it is equipped.
 			if(DataController.ItemBags[i].isUse == 0)
 			{
-				GameObject _gameobject = (GameObject)Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+				GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
 				_gameobject.transform.parent = BoxRight[count].transform;
 				_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
 				_gameobject.transform.localScale = new Vector3(1,1,1);
@@ -129,7 +129,7 @@ public class SystemBagController : MonoBehaviour {
 				count++;
 			}
 			else{
-				GameObject _gameobject = (GameObject)Instantiate(demoItem);
+				GameObject _gameobject = Instantiate(demoItem);
 				_gameobject.GetComponent<ItemInUse>().SetInfo(DataController.ItemBags[i].ItemID);
 				_gameobject.transform.parent = BG_item[DataController.ItemBags[i].typeOfItem].transform;
 				_gameobject.transform.position = BG_item[DataController.ItemBags[i].typeOfItem].transform.position;
@@ -141,7 +141,7 @@ public class SystemBagController : MonoBehaviour {
 	}
 	public void InstanceItem(int id)
 	{
-		GameObject _gameobject = (GameObject)Instantiate(demoItem);
+		GameObject _gameobject = Instantiate(demoItem);
 		_gameobject.GetComponent<ItemInUse>().SetInfo(id);
 		int types = _gameobject.GetComponent<ItemInUse>().typeOfItem;
 		int idWeapon = _gameobject.GetComponent<ItemInUse>().levelID;
@@ -178,7 +178,7 @@ public class SystemBagController : MonoBehaviour {
 	}
 	public void InstanceItemClose(int id, int types, int way, bool isHas)
 	{
-		GameObject _gameobject = (GameObject)Instantiate(demoItemuse);
+		GameObject _gameobject = Instantiate(demoItemuse);
 		_gameobject.GetComponent<InfoItemController>().SetData(id);
 		if(types == 0)
 		{
@@ -345,7 +345,7 @@ public class SystemBagController : MonoBehaviour {
 					
 					if(DataController.ItemBags[i].isUse == 0)
 					{
-						GameObject _gameobject = (GameObject)Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+						GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
 						_gameobject.transform.parent = BoxRight[count].transform;
 						_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
 						GameManager.ListAllItem.Add(_gameobject);
@@ -364,7 +364,7 @@ public class SystemBagController : MonoBehaviour {
 					{
 						if(DataController.ItemBags[i].isUse == 0)
 						{
-							GameObject _gameobject = (GameObject)Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+							GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
 							_gameobject.transform.parent = BoxRight[count].transform;
 							_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
 							GameManager.ListAllItem.Add(_gameobject);
@@ -384,7 +384,7 @@ public class SystemBagController : MonoBehaviour {
 					{
 						if(DataController.ItemBags[i].isUse == 0)
 						{
-							GameObject _gameobject = (GameObject)Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+							GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
 							_gameobject.transform.parent = BoxRight[count].transform;
 							_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
 							GameManager.ListAllItem.Add(_gameobject);
@@ -404,7 +404,7 @@ public class SystemBagController : MonoBehaviour {
 					{
 						if(DataController.ItemBags[i].isUse == 0)
 						{
-							GameObject _gameobject = (GameObject)Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+							GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
 							_gameobject.transform.parent = BoxRight[count].transform;
 							_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
 							GameManager.ListAllItem.Add(_gameobject);
@@ -424,7 +424,7 @@ public class SystemBagController : MonoBehaviour {
 					{
 					if(DataController.ItemBags[i].isUse == 0)
 						{
-							GameObject _gameobject = (GameObject)Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+							GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
 							_gameobject.transform.parent = BoxRight[count].transform;
 							_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
 							GameManager.ListAllItem.Add(_gameobject);
@@ -444,7 +444,7 @@ public class SystemBagController : MonoBehaviour {
 					{
 						if(DataController.ItemBags[i].isUse == 0)
 						{
-							GameObject _gameobject = (GameObject)Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+							GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
 							_gameobject.transform.parent = BoxRight[count].transform;
 							_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
 							GameManager.ListAllItem.Add(_gameobject);
@@ -464,7 +464,7 @@ public class SystemBagController : MonoBehaviour {
 					{
 						if(DataController.ItemBags[i].isUse == 0)
 						{
-							GameObject _gameobject = (GameObject)Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+							GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
 							_gameobject.transform.parent = BoxRight[count].transform;
 							_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
 							GameManager.ListAllItem.Add(_gameobject);
@@ -1101,7 +1101,7 @@ public class SystemBagController : MonoBehaviour {
 		// 5420 + 1576 = 7296. The int cast drops any fractional gear hp.
 		currenthpPlayer = (int)hpPlayer + (int)GameManager.lvPlayer*542 + 1576;
 		// arraydamagePlayer is indexed by level minus one, so lvPlayer must be at least 1.
-		currentattackPlayer = attackPlayer + (int)GameManager.arraydamagePlayer[(int)GameManager.lvPlayer -1];
+		currentattackPlayer = attackPlayer + GameManager.arraydamagePlayer[(int)GameManager.lvPlayer -1];
 		// Level 10 with 40 armor from gear gives 40 + 11 + 40 = 91.
 		currentarmorPlayer = Player + 11 + 4*(int)GameManager.lvPlayer;
 
