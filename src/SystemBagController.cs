@@ -34,7 +34,7 @@ public class SystemBagController : MonoBehaviour {
 
 	float hpPlayer;
 
-	int Player;
+	int armorPlayer;
 
 	float critPlayer;
 
@@ -938,7 +938,7 @@ public class SystemBagController : MonoBehaviour {
 	{
 		hpPlayer = 0;
 		attackPlayer = 0;
-		Player = 0;
+		armorPlayer = 0;
 		critPlayer = 0;
 		percentHp = 0;
 		percentAttack = 0;
@@ -963,7 +963,7 @@ public class SystemBagController : MonoBehaviour {
 				itemAll = DataController.GetListItemByID(GameManager.indexItem[i]);
 				hpPlayer += itemAll.Information.hp;
 				attackPlayer += itemAll.Information.attack;
-				Player += itemAll.Information.armor;
+				armorPlayer += itemAll.Information.armor;
 				critPlayer += itemAll.Information.crit;
 				IncreaseItemJewel[0] = itemAll.Information.Increase1;
 				IncreaseItemJewel[1] = itemAll.Information.Increase2;
@@ -1103,7 +1103,7 @@ public class SystemBagController : MonoBehaviour {
 		// arraydamagePlayer is indexed by level minus one, so lvPlayer must be at least 1.
 		currentattackPlayer = attackPlayer + GameManager.arraydamagePlayer[(int)GameManager.lvPlayer -1];
 		// Level 10 with 40 armor from gear gives 40 + 11 + 40 = 91.
-		currentarmorPlayer = Player + 11 + 4*(int)GameManager.lvPlayer;
+		currentarmorPlayer = armorPlayer + 11 + 4*(int)GameManager.lvPlayer;
 
 		// These values are taken before the pet percentages are added below. The NoPet values
 		// therefore hold gear, gem, special and set bonuses only. Integer division truncates: base
