@@ -505,7 +505,7 @@ public class SystemBagController : MonoBehaviour {
 	void Tinh()
 	{
 		
-		for(int i=0;i<17;i++)
+		for(int i=0;i<dem.Length;i++)
 		{
 			switch (i)
 			{
@@ -951,7 +951,7 @@ public class SystemBagController : MonoBehaviour {
 		IncreaseattackPlayer = 0;
 		IncreasehpPlayer = 0;
 		IncreasearmorPlayer = 0;
-		for(int i=0;i<17;++i)
+		for(int i=0;i<dem.Length;++i)
 		{
 			dem[i] = 0;
 		}
@@ -1056,7 +1056,7 @@ public class SystemBagController : MonoBehaviour {
 		// Only slots 1 to 4 count toward sets, so dem never exceeds 4. The weapon in slot 0 and
 		// the item in slot 5 are left out. An empty slot holds -1, and a wear value outside 0 to
 		// 16 matches no index, so neither is counted.
-		for(int i=0;i< 17;i++)
+		for(int i=0;i< dem.Length;i++)
 		{
 			if (i == GameManager.wear[1])
 			{
@@ -1078,7 +1078,7 @@ public class SystemBagController : MonoBehaviour {
 		// This field is static, so other readers see the last result. It is true only when some
 		// set has all four counted pieces.
 		_isFull = false;
-		for (int i = 0; i < 17; i++)
+		for (int i = 0; i < dem.Length; i++)
 		{
 			if (dem[i] > 3)
 			{
