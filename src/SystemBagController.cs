@@ -239,21 +239,21 @@ public class SystemBagController : MonoBehaviour {
 			int color1 = a.GetComponent<InfoItemController>().colorItem;
 			int color2 = b.GetComponent<InfoItemController>().colorItem;
 			if(color1 == color2){
-				int id1 = a.GetComponent<InfoItemController>().typeOfItem;
-				int id2 = b.GetComponent<InfoItemController>().typeOfItem;
-				if(id1 == id2)
+				int type1 = a.GetComponent<InfoItemController>().typeOfItem;
+				int type2 = b.GetComponent<InfoItemController>().typeOfItem;
+				if(type1 == type2)
 				{
 					int levelId1 = a.GetComponent<InfoItemController>().levelID;
 					int levelId2 = b.GetComponent<InfoItemController>().levelID;
 						// Colors and types are equal here, so both inner comparisons are 0 and the
 						// chain reduces to levelId2.CompareTo(levelId1). Levels 7 and 3 give -1,
 						// which puts level 7 first.
-						return levelId2.CompareTo(levelId1).CompareTo(id1.CompareTo(id2).CompareTo(color2.CompareTo(color1)));
+						return levelId2.CompareTo(levelId1).CompareTo(type1.CompareTo(type2).CompareTo(color2.CompareTo(color1)));
 				}
 				else{
 					// Colors are equal, so color2.CompareTo(color1) is 0. The result is the sign
-					// of id1.CompareTo(id2), which sorts by type in ascending order.
-					return id1.CompareTo(id2).CompareTo(color2.CompareTo(color1));
+					// of type1.CompareTo(type2), which sorts by type in ascending order.
+					return type1.CompareTo(type2).CompareTo(color2.CompareTo(color1));
 				}	
 			}
 			else{
