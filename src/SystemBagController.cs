@@ -121,19 +121,19 @@ public class SystemBagController : MonoBehaviour {
 			// isUse 0 means the item is in the bag; any other value means it is equipped.
 			if(DataController.ItemBags[i].isUse == 0)
 			{
-				GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
-				_gameobject.transform.parent = BoxRight[count].transform;
-				_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
-				_gameobject.transform.localScale = new Vector3(1,1,1);
-				GameManager.ListAllItem.Add(_gameobject);
+				GameObject itemIcon = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+				itemIcon.transform.parent = BoxRight[count].transform;
+				itemIcon.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
+				itemIcon.transform.localScale = new Vector3(1,1,1);
+				GameManager.ListAllItem.Add(itemIcon);
 				count++;
 			}
 			else{
-				GameObject _gameobject = Instantiate(demoItem);
-				_gameobject.GetComponent<ItemInUse>().SetInfo(DataController.ItemBags[i].ItemID);
-				_gameobject.transform.parent = BG_item[DataController.ItemBags[i].typeOfItem].transform;
-				_gameobject.transform.position = BG_item[DataController.ItemBags[i].typeOfItem].transform.position;
-				_gameobject.transform.localScale = new Vector3(1.25f,1.25f,1.25f);
+				GameObject itemIcon = Instantiate(demoItem);
+				itemIcon.GetComponent<ItemInUse>().SetInfo(DataController.ItemBags[i].ItemID);
+				itemIcon.transform.parent = BG_item[DataController.ItemBags[i].typeOfItem].transform;
+				itemIcon.transform.position = BG_item[DataController.ItemBags[i].typeOfItem].transform.position;
+				itemIcon.transform.localScale = new Vector3(1.25f,1.25f,1.25f);
 			}
 		}
 		SapXep();
@@ -141,20 +141,20 @@ public class SystemBagController : MonoBehaviour {
 	}
 	public void InstanceItem(int id)
 	{
-		GameObject _gameobject = Instantiate(demoItem);
-		_gameobject.GetComponent<ItemInUse>().SetInfo(id);
-		int types = _gameobject.GetComponent<ItemInUse>().typeOfItem;
-		int idWeapon = _gameobject.GetComponent<ItemInUse>().levelID;
-		int color = _gameobject.GetComponent<ItemInUse>().colorItem;
-		int type = _gameobject.GetComponent<ItemInUse>().typeOfWp;
+		GameObject itemIcon = Instantiate(demoItem);
+		itemIcon.GetComponent<ItemInUse>().SetInfo(id);
+		int types = itemIcon.GetComponent<ItemInUse>().typeOfItem;
+		int idWeapon = itemIcon.GetComponent<ItemInUse>().levelID;
+		int color = itemIcon.GetComponent<ItemInUse>().colorItem;
+		int type = itemIcon.GetComponent<ItemInUse>().typeOfWp;
 		// Each slot holds one icon, so the previous equipped icon is destroyed before the new one
 		// is parented.
 		if(BG_item[types].transform.childCount > 0)
 		{
 			Destroy(BG_item[types].transform.GetChild(0).gameObject);
 		}
-		_gameobject.transform.position = BG_item[types].transform.position;
-		_gameobject.transform.parent = BG_item[types].transform;
+		itemIcon.transform.position = BG_item[types].transform.position;
+		itemIcon.transform.parent = BG_item[types].transform;
 		if(types == 0)
 		{
 			// Adding one keeps 0 free for the no-weapon state that InstanceItemClose sets.
@@ -178,8 +178,8 @@ public class SystemBagController : MonoBehaviour {
 	}
 	public void InstanceItemClose(int id, int types, int way, bool isHas)
 	{
-		GameObject _gameobject = Instantiate(demoItemuse);
-		_gameobject.GetComponent<InfoItemController>().SetData(id);
+		GameObject itemIcon = Instantiate(demoItemuse);
+		itemIcon.GetComponent<InfoItemController>().SetData(id);
 		if(types == 0)
 		{
 			// idWeapon 0 stands for no weapon. Equipped weapons store levelID + 1.
@@ -199,16 +199,16 @@ public class SystemBagController : MonoBehaviour {
 		}
 		// PosInList is only known after SetData, so this must come after it. It marks the bag
 		// entry as no longer equipped.
-		DataController.ItemBags[_gameobject.GetComponent<InfoItemController>().PosInList].isUse = 0;
+		DataController.ItemBags[itemIcon.GetComponent<InfoItemController>().PosInList].isUse = 0;
 		// Tab 0 lists every unequipped item, and tab n lists typeOfItem n-1. If the removed item's
 		// type is not in the open tab, its icon is dropped. Its bag entry is still marked
 		// unequipped, so it appears when the tab is rebuilt.
 		if(typesofSX != types+1 && typesofSX != 0)
 		{
-			Destroy(_gameobject);
+			Destroy(itemIcon);
 		}
 		else{
-			GameManager.ListAllItem.Add(_gameobject);
+			GameManager.ListAllItem.Add(itemIcon);
 		}
 		SapXep();
 		setTextInfoPlayer(isHas);
@@ -345,10 +345,10 @@ public class SystemBagController : MonoBehaviour {
 					
 					if(DataController.ItemBags[i].isUse == 0)
 					{
-						GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
-						_gameobject.transform.parent = BoxRight[count].transform;
-						_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
-						GameManager.ListAllItem.Add(_gameobject);
+						GameObject itemIcon = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+						itemIcon.transform.parent = BoxRight[count].transform;
+						itemIcon.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
+						GameManager.ListAllItem.Add(itemIcon);
 						count++;
 					}
 				}
@@ -364,10 +364,10 @@ public class SystemBagController : MonoBehaviour {
 					{
 						if(DataController.ItemBags[i].isUse == 0)
 						{
-							GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
-							_gameobject.transform.parent = BoxRight[count].transform;
-							_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
-							GameManager.ListAllItem.Add(_gameobject);
+							GameObject itemIcon = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+							itemIcon.transform.parent = BoxRight[count].transform;
+							itemIcon.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
+							GameManager.ListAllItem.Add(itemIcon);
 							count++;
 						}
 					}
@@ -384,10 +384,10 @@ public class SystemBagController : MonoBehaviour {
 					{
 						if(DataController.ItemBags[i].isUse == 0)
 						{
-							GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
-							_gameobject.transform.parent = BoxRight[count].transform;
-							_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
-							GameManager.ListAllItem.Add(_gameobject);
+							GameObject itemIcon = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+							itemIcon.transform.parent = BoxRight[count].transform;
+							itemIcon.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
+							GameManager.ListAllItem.Add(itemIcon);
 							count++;
 						}
 					}
@@ -404,10 +404,10 @@ public class SystemBagController : MonoBehaviour {
 					{
 						if(DataController.ItemBags[i].isUse == 0)
 						{
-							GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
-							_gameobject.transform.parent = BoxRight[count].transform;
-							_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
-							GameManager.ListAllItem.Add(_gameobject);
+							GameObject itemIcon = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+							itemIcon.transform.parent = BoxRight[count].transform;
+							itemIcon.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
+							GameManager.ListAllItem.Add(itemIcon);
 							count++;
 						}
 					}
@@ -424,10 +424,10 @@ public class SystemBagController : MonoBehaviour {
 					{
 					if(DataController.ItemBags[i].isUse == 0)
 						{
-							GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
-							_gameobject.transform.parent = BoxRight[count].transform;
-							_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
-							GameManager.ListAllItem.Add(_gameobject);
+							GameObject itemIcon = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+							itemIcon.transform.parent = BoxRight[count].transform;
+							itemIcon.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
+							GameManager.ListAllItem.Add(itemIcon);
 							count++;
 						}
 					}
@@ -444,10 +444,10 @@ public class SystemBagController : MonoBehaviour {
 					{
 						if(DataController.ItemBags[i].isUse == 0)
 						{
-							GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
-							_gameobject.transform.parent = BoxRight[count].transform;
-							_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
-							GameManager.ListAllItem.Add(_gameobject);
+							GameObject itemIcon = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+							itemIcon.transform.parent = BoxRight[count].transform;
+							itemIcon.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
+							GameManager.ListAllItem.Add(itemIcon);
 							count++;
 						}
 					}
@@ -464,10 +464,10 @@ public class SystemBagController : MonoBehaviour {
 					{
 						if(DataController.ItemBags[i].isUse == 0)
 						{
-							GameObject _gameobject = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
-							_gameobject.transform.parent = BoxRight[count].transform;
-							_gameobject.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
-							GameManager.ListAllItem.Add(_gameobject);
+							GameObject itemIcon = Instantiate(demoItemuse,BoxRight[count].transform.position,Quaternion.identity);
+							itemIcon.transform.parent = BoxRight[count].transform;
+							itemIcon.GetComponent<InfoItemController>().SetData(DataController.ItemBags[i].ItemID);
+							GameManager.ListAllItem.Add(itemIcon);
 							count++;
 						}
 					}
