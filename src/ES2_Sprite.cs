@@ -11,9 +11,9 @@ public sealed class ES2_Sprite : ES2Type
         Sprite _sprite = (Sprite)data;
         writer.Write(_sprite.texture);
         writer.Write(_sprite.rect);
-        float xOrfgin = (((-_sprite.bounds.center.x / _sprite.bounds.extents.x) / 2) + 0.5f);
-        float yOrfgin = (((-_sprite.bounds.center.y / _sprite.bounds.extents.y) / 2) + 0.5f);
-        writer.Write(new Vector2(xOrfgin, yOrfgin));
+        float xOrigin = (((-_sprite.bounds.center.x / _sprite.bounds.extents.x) / 2) + 0.5f);
+        float yOrigin = (((-_sprite.bounds.center.y / _sprite.bounds.extents.y) / 2) + 0.5f);
+        writer.Write(new Vector2(xOrigin, yOrigin));
         writer.Write(_sprite.textureRect.width / _sprite.bounds.size.x);
         writer.Write(_sprite.name);
     }
