@@ -432,17 +432,17 @@ public class BossControllerPVP : Photon.MonoBehaviour
     }
 
 
-    void MoveBoss(float a)
+    void MoveBoss(float force)
     {
         if (!isMove)
         {
             if (_target != null && transform.position.x < _target.transform.position.x)
             {
-                GetComponent<Rigidbody2D>().AddForce(Vector2.right * a);
+                GetComponent<Rigidbody2D>().AddForce(Vector2.right * force);
             }
             else
             {
-                GetComponent<Rigidbody2D>().AddForce(-Vector2.right * a);
+                GetComponent<Rigidbody2D>().AddForce(-Vector2.right * force);
             }
 
             isMove = true;
@@ -513,10 +513,10 @@ public class BossControllerPVP : Photon.MonoBehaviour
                         }
                         else
                         {
-                            GameObject g = Instantiate(eff2Boss2,
+                            GameObject effect = Instantiate(eff2Boss2,
                                 _target.transform.position + new Vector3(0f, 1.2f, 0f),
                                 Quaternion.identity);
-                            g.transform.localScale = new Vector3(-1, 1, 1);
+                            effect.transform.localScale = new Vector3(-1, 1, 1);
                         }
 
                         _target.GetComponent<PlayerPVP>().get_HitEnemy(damageBoss, gameObject, true);
@@ -661,10 +661,10 @@ public class BossControllerPVP : Photon.MonoBehaviour
             {
                 if (state.ToString() == "attack2")
                 {
-                    GameObject gb = Instantiate(skillBoss7,
+                    GameObject bullet = Instantiate(skillBoss7,
                         new Vector3(_target.transform.position.x, -2.05f, 0f), Quaternion.identity);
-                    gb.GetComponent<ProjectileController>().damage = damageBoss * 2;
-                    gb.GetComponent<ProjectileController>().targetShoot = gameObject;
+                    bullet.GetComponent<ProjectileController>().damage = damageBoss * 2;
+                    bullet.GetComponent<ProjectileController>().targetShoot = gameObject;
                 }
                 else
                 {
@@ -878,14 +878,14 @@ public class BossControllerPVP : Photon.MonoBehaviour
             if (wayMove != 0)
             {
                 AudioController.Instance.SoundBlood();
-                GameObject g = Instantiate(blood, transform.position + new Vector3(0f, 1.2f, 0f),
+                GameObject bloodEffect = Instantiate(blood, transform.position + new Vector3(0f, 1.2f, 0f),
                     blood.transform.rotation);
-                Destroy(g, 0.8f);
+                Destroy(bloodEffect, 0.8f);
             }
 
-            GameObject syB = Instantiate(systemBlood, transform.position + new Vector3(0f, 2.5f, 0f),
+            GameObject bloodText = Instantiate(systemBlood, transform.position + new Vector3(0f, 2.5f, 0f),
                 Quaternion.identity);
-            syB.GetComponent<TextmeshBlood>().Blood = -currentDmg;
+            bloodText.GetComponent<TextmeshBlood>().Blood = -currentDmg;
         }
 
         if (!isdeath && wayMove == 4 && _target != null)
@@ -949,8 +949,8 @@ public class BossControllerPVP : Photon.MonoBehaviour
         Vector3 posInstance = transform.position + new Vector3(0f, 0.5f, 0f);
         for (int i = 0; i < 20; i++)
         {
-            GameObject cc = Instantiate(coin, posInstance, Quaternion.identity);
-            cc.GetComponent<Rigidbody2D>()
+            GameObject coinDrop = Instantiate(coin, posInstance, Quaternion.identity);
+            coinDrop.GetComponent<Rigidbody2D>()
                 .AddForce(new Vector2(UnityEngine.Random.Range(-0.4f, 0.4f), UnityEngine.Random.Range(1.5f, 2f)) * 380f);
             yield return new WaitForSeconds(0.005f);
         }
