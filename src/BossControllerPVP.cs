@@ -992,8 +992,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
     {
         GameObject jewel = Instantiate(Jewels,
             transform.position + new Vector3(0f, 0.8f, 0f), Quaternion.identity);
-        int t = UnityEngine.Random.Range(0, 4);
-        jewel.GetComponent<JewelDropController>().typeOfItem = t;
+        jewel.GetComponent<JewelDropController>().typeOfItem = UnityEngine.Random.Range(0, 4);
         jewel.GetComponent<Rigidbody2D>()
             .AddForce(new Vector2(UnityEngine.Random.Range(-0.4f, 0.4f), UnityEngine.Random.Range(1.5f, 2f)) *
                       380f);
