@@ -89,15 +89,15 @@ public class BossControllerPVP : Photon.MonoBehaviour
     {
         _players.Clear();
         _player = GameObject.FindGameObjectsWithTag("Player");
-        GameObject[] _hubs = GameObject.FindGameObjectsWithTag("PlayerPVP");
+        GameObject[] _pvpPlayers = GameObject.FindGameObjectsWithTag("PlayerPVP");
         for (int i = 0; i < _player.Length; i++)
         {
             _players.Add(_player[i]);
         }
 
-        for (int j = 0; j < _hubs.Length; j++)
+        for (int j = 0; j < _pvpPlayers.Length; j++)
         {
-            _players.Add(_hubs[j]);
+            _players.Add(_pvpPlayers[j]);
         }
     }
 
