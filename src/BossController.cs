@@ -65,7 +65,7 @@ public class BossController : MonoBehaviour
 
 	public GameObject systemBlood;
 
-	private float currentHealthBoss;
+	private float fullHealthBoss;
 
 	public tk2dClippedSprite healthClipBoss;
 
@@ -89,7 +89,7 @@ public class BossController : MonoBehaviour
 
 	public GameObject Jewels;
 
-	private int currentBoss;
+	private int baseDamageBoss;
 
 	private bool isBigBoss;
 
@@ -154,35 +154,35 @@ public class BossController : MonoBehaviour
 			distanceAttackNone = 4f;
 		}
 		damageBoss = GameManager.damageEnemy[typeOfBoss];
-		currentBoss = damageBoss;
+		baseDamageBoss = damageBoss;
 		// From stage 200 on, damage is multiplied by boss type: 24-30 by 8, 33 and above by 2, and
 		// the rest (below 24, 31, 32) by 3. Example: a base of 50 for type 26 becomes 400. Below
 		// stage 200 the table value is used unchanged, and isBigBoss also picks the larger drop
 		// set on death.
 		if ((int)GameManager.stage < 200)
 		{
-			damageBoss = currentBoss;
+			damageBoss = baseDamageBoss;
 			isBigBoss = false;
 		}
 		else if (typeOfBoss >= 24 && typeOfBoss < 31)
 		{
-			damageBoss = currentBoss * 8;
+			damageBoss = baseDamageBoss * 8;
 			isBigBoss = true;
 		}
 		else if (typeOfBoss >= 33)
 		{
-			damageBoss = currentBoss * 2;
+			damageBoss = baseDamageBoss * 2;
 			isBigBoss = true;
 		}
 		else
 		{
-			damageBoss = currentBoss * 3;
+			damageBoss = baseDamageBoss * 3;
 			isBigBoss = true;
 		}
 		// GameManager.stage must be a valid index into HesoHealth and typeOfBoss a valid index
 		// into both enemy tables, or this throws.
 		HealthMaxBoss = (float)GameManager.healthEnemy[typeOfBoss] * GameManager.HesoHealth[(int)GameManager.stage];
-		currentHealthBoss = HealthMaxBoss;
+		fullHealthBoss = HealthMaxBoss;
 	}
 
 	private void Update()
@@ -937,10 +937,10 @@ public class BossController : MonoBehaviour
 			currentDmg = damage;
 		}
 		HealthMaxBoss -= currentDmg;
-		// The bar moves by the hit as a fraction of full health, because currentHealthBoss still
+		// The bar moves by the hit as a fraction of full health, because fullHealthBoss still
 		// holds the starting maximum from SetDataBoss. HealthMaxBoss is what is reduced and tested
 		// for death. Example: a maximum of 1000 and a 250 hit shift the clip x left by 0.25.
-		healthClipBoss.ClipRect = new Rect(healthClipBoss.ClipRect.x - (float)currentDmg / currentHealthBoss, 0f, 1f, 1f);
+		healthClipBoss.ClipRect = new Rect(healthClipBoss.ClipRect.x - (float)currentDmg / fullHealthBoss, 0f, 1f, 1f);
 		if (_target != null && !isdeath)
 		{
 			if ((int)GameManager.BonusLifesteal > 0)

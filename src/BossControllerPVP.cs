@@ -40,7 +40,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
     public GameObject skillBoss72;
     public GameObject blood;
     public GameObject systemBlood;
-    float currentHealthBoss;
+    float fullHealthBoss;
     public tk2dClippedSprite healthClipBoss;
     public GameObject barHealth;
     int rdCrit;
@@ -68,7 +68,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
     public GameObject coin;
     public GameObject ItemDrop;
     public GameObject Jewels;
-    int currentBoss;
+    int baseDamageBoss;
     bool isBigBoss;
     bool isMove;
     bool _isLoop;
@@ -144,34 +144,34 @@ public class BossControllerPVP : Photon.MonoBehaviour
         }
 
         damageBoss = GameManager.damageEnemy[typeOfBoss];
-        currentBoss = damageBoss;
+        baseDamageBoss = damageBoss;
         if ((int) GameManager.stage < 200)
         {
-            damageBoss = currentBoss;
+            damageBoss = baseDamageBoss;
             isBigBoss = false;
         }
         else
         {
             if (typeOfBoss >= 24 && typeOfBoss < 31)
             {
-                damageBoss = currentBoss * 8;
+                damageBoss = baseDamageBoss * 8;
                 isBigBoss = true;
             }
             else if (typeOfBoss >= 33)
             {
-                damageBoss = currentBoss * 2;
+                damageBoss = baseDamageBoss * 2;
                 isBigBoss = true;
             }
             else
             {
-                damageBoss = currentBoss * 3;
+                damageBoss = baseDamageBoss * 3;
                 isBigBoss = true;
             }
         }
 
         HealthMaxBoss = GameManager.healthEnemy[typeOfBoss] *
                         GameManager.HesoHealth[(int) GameManager.stage];
-        currentHealthBoss = HealthMaxBoss;
+        fullHealthBoss = HealthMaxBoss;
     }
 
     void Update()
@@ -869,7 +869,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
         if (PhotonNetwork.isMasterClient)
         {
             HealthMaxBoss -= currentDmg;
-            healthClipBoss.ClipRect = new Rect(-1 + HealthMaxBoss / currentHealthBoss, 0f, 1f, 1f);
+            healthClipBoss.ClipRect = new Rect(-1 + HealthMaxBoss / fullHealthBoss, 0f, 1f, 1f);
             CheckDealth();
         }
 
@@ -1025,7 +1025,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
             _isLoop = (bool) stream.ReceiveNext();
             isFlip = (bool) stream.ReceiveNext();
             HealthMaxBoss = (float) stream.ReceiveNext();
-            healthClipBoss.ClipRect = new Rect(-1 + HealthMaxBoss / currentHealthBoss, 0f, 1f, 1f);
+            healthClipBoss.ClipRect = new Rect(-1 + HealthMaxBoss / fullHealthBoss, 0f, 1f, 1f);
             CheckDealth();
         }
     }
