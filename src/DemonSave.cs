@@ -36,7 +36,7 @@ public class DemonSave : MonoBehaviour
             }
             else
             {
-                MobileNativeMessage m = new MobileNativeMessage("Login Fail", "Please check your connection and try again!");
+                new MobileNativeMessage("Login Fail", "Please check your connection and try again!");
                 isLogin = false;
                 GameManager.isLogin = 0;
                 _btnUser.SetActive(true);
@@ -58,7 +58,7 @@ public class DemonSave : MonoBehaviour
         }
         else
         {
-            MobileNativeMessage m = new MobileNativeMessage("Login Fail", "Please login to sync other devices");
+            new MobileNativeMessage("Login Fail", "Please login to sync other devices");
             isLogin = false;
             GameManager.isLogin = 0;
             _btnUser.SetActive(true);
@@ -77,7 +77,7 @@ public class DemonSave : MonoBehaviour
         yield return StartCoroutine(GetFilesName( (string[] a) => { FileNameServer = a; } ));
         if (FileNameServer == null)
         {
-            MobileNativeMessage m = new MobileNativeMessage("Login Fail", "Please check your connection and try again!");
+            new MobileNativeMessage("Login Fail", "Please check your connection and try again!");
             isLogin = false;
             GameManager.isLogin = 0;
             _loadingLogin.SetActive(false);
@@ -99,7 +99,7 @@ public class DemonSave : MonoBehaviour
         }
         else
         {
-            MobileNativeMessage m = new MobileNativeMessage("Login Successful", "You have logged in sucessfully!");
+            new MobileNativeMessage("Login Successful", "You have logged in sucessfully!");
             SceneManager.LoadScene("LoadingShop");
         }
     }

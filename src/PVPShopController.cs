@@ -999,11 +999,11 @@ public class PVPShopController : MonoBehaviour
         {
             if(Application.systemLanguage == SystemLanguage.Vietnamese)
             {
-                MobileNativeMessage msg = new MobileNativeMessage("Cảnh báo", "Số gem của bạn không đủ !!!");
+                new MobileNativeMessage("Cảnh báo", "Số gem của bạn không đủ !!!");
             }
             else
             {
-                MobileNativeMessage msg = new MobileNativeMessage("Warning", "Not enough gems!");
+                new MobileNativeMessage("Warning", "Not enough gems!");
             }
         }
     }

@@ -602,12 +602,12 @@ public class ShopController : MonoBehaviour
         {
             if (Application.systemLanguage == SystemLanguage.Vietnamese)
             {
-                MobileNativeMessage loginMessageVi = new MobileNativeMessage("Yêu cầu đăng nhập", "Bạn cần đăng nhập với Facebook hoặc Google để có thể vào PVP!");
+                new MobileNativeMessage("Yêu cầu đăng nhập", "Bạn cần đăng nhập với Facebook hoặc Google để có thể vào PVP!");
 
             }
             else
             {
-                MobileNativeMessage loginMessage = new MobileNativeMessage("Login First", "Please login with Facebook or Google Account to play PVP Mode!");
+                new MobileNativeMessage("Login First", "Please login with Facebook or Google Account to play PVP Mode!");
 
             }
         }
