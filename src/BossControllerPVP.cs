@@ -169,7 +169,7 @@ public class BossControllerPVP : Photon.MonoBehaviour
             }
         }
 
-        HealthMaxBoss = GameManager.healthEnemy[typeOfBoss] *
+        HealthMaxBoss = (float) GameManager.healthEnemy[typeOfBoss] *
                         GameManager.HesoHealth[(int) GameManager.stage];
         fullHealthBoss = HealthMaxBoss;
     }
